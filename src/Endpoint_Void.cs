@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using LANNOLIX.Telemetry;
+
+public class Endpoint_Void : IEndpoint
+{
+    public Task SendEvent(string eventName, IDictionary<string, object> data)
+    {
+        Action createVoidTask = () => { return; };
+        return new Task(createVoidTask);
+    }
+}

@@ -1,0 +1,7 @@
+public interface IRefreshableListener
+{
+  /// <summary>
+  /// Asks the listener to refresh its state.
+  /// </summary>
+  void RefreshListener();
+}

@@ -1,0 +1,16 @@
+public static class ManagerMode {
+    public enum Option {
+        Default = 0,
+        Kiosk = 1,
+        Mock = 2,
+    }
+
+
+    /// <summary>
+    /// The manager argument is unused; every manager gets Default.
+    /// </summary>
+    public static Option GetModeForManager(ManagerBase manager) {
+        return Option.Default;
+    }
+
+}
