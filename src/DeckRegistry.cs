@@ -13,8 +13,8 @@ public static class DeckRegistry
 {
     /// <summary>
     /// Adds ten decks to the player's inventory, one UpdateDeckInInventory call per deck, in block
-    /// order. Each deck is submitted as soon as it is built. If an exception happens partway, the
-    /// decks before it are already submitted and the rest are skipped.
+    /// order. Each deck is submitted as soon as it is built. If an exception happens partway (no
+    /// PlayerInventoryManager), the decks before it are already submitted and the rest are skipped.
     /// </summary>
     public static void Debug_AddSM9Decks()
     {
@@ -267,7 +267,7 @@ public static class DeckRegistry
                         { "sm9_54", 2 },
                         { "sm9_55", 2 },
                         { "sm9_56", 2 },
-                        { "sm9_58", 1 },
+                        { "sm9_58", 2 },
                         { "sm9_59", 2 },
                         { "sm9_60", 2 },
                         { "sm9_61", 2 },
@@ -280,7 +280,6 @@ public static class DeckRegistry
                         { "sm1_135", 2 },
                         { "sm1_132", 2 },
                         { "sm1_123", 4 },
-                        { "sm9_58", 1 },
                         { "sm9_28", 2 },
                         { "sm9_57", 2 },
                         { "sm9_147", 2 },
@@ -299,20 +298,17 @@ public static class DeckRegistry
             {
                 cards = new Dictionary<string, int>
                 {
-                        { "ec_1", 5 },
+                        { "ec_1", 7 },
                         { "sm9_115", 2 },
                         { "sm9_116", 2 },
                         { "sm9_117", 2 },
                         { "sm9_118", 2 },
                         { "sm9_119", 2 },
-                        { "sm9_190", 2 },
-                        { "sm9_8", 2 },
-                        { "ec_1", 2 },
+                        { "sm9_190", 4 },
+                        { "sm9_8", 4 },
                         { "ec_4", 6 },
                         { "ec_5", 14 },
                         { "ec_3", 6 },
-                        { "sm9_8", 2 },
-                        { "sm9_190", 2 },
                         { "sm5_119", 4 },
                         { "sm9_172", 4 },
                 },

@@ -12,5 +12,6 @@ public static class ManagerMode {
     public static Option GetModeForManager(ManagerBase manager) {
         return Option.Default;
     }
+    public static Option GetModeForManager<T>(T manager) where T : ManagerBase => GetModeForManager((ManagerBase)manager);
 
 }

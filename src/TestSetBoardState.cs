@@ -123,7 +123,7 @@ public class TestSetBoardState : ManagerSingleton<TestSetBoardState>
     private void LoadIntoState(string location)
     {
         if (ManagerSingleton<RainierManager>.instance._mainMenuController == null) { return; }
-        ManagerSingleton<RainierManager>.instance._mainMenuController.deckSelectController.SetFirstActiveDeck(GameMode.STANDARD, ForceMatchmaking); 
+        ManagerSingleton<RainierManager>.instance._mainMenuController.deckSelectController.SetFirstActiveDeck(GameMode.Standard, ForceMatchmaking); 
         AnywhereCoroutine.Instance.unmanaged.StartCoroutine(DelayedStartSavedState());
     }
 

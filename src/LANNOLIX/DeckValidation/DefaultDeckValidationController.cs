@@ -8,7 +8,7 @@ using LANNOLIX.Localization;
 using CardDatabase.DataAccess;
 using RainierClientSDK.Inventory.DataTypes;
 using LANNOLIX.DeckValidation;
-using MatchLogic = global::MatchLogic;
+using MatchLogic;
 using SharedSDKUtils.DeckValidation;
 using RainierClientSDK.Inventory;
 using SharedLogicUtils.source.Logging;

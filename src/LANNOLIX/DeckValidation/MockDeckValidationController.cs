@@ -1,5 +1,5 @@
 using System.Collections;
-using MatchLogic = global::MatchLogic;
+using MatchLogic;
 using System;
 using System.Collections.Generic;
 using CardDatabase.DataAccess;

@@ -126,7 +126,7 @@ namespace LANNOLIX.UI.News
     public void ReleaseAllEntries()
     {
       ModalDrawerEntryType type;
-      for (int index = 0; index < (int)ModalDrawerEntryType.NUM_MODAL_DRAWER_ENTRY_TYPES; index++)
+      for (int index = 0; index < (int)ModalDrawerEntryType.Count; index++)
       {
         type = (ModalDrawerEntryType)index;
         if (activeContentEntries[type] != null)
@@ -148,7 +148,7 @@ namespace LANNOLIX.UI.News
     private void InitializePools()
     {
       ModalDrawerEntryType type;
-      for (int index = 0; index < (int)ModalDrawerEntryType.NUM_MODAL_DRAWER_ENTRY_TYPES; index++)
+      for (int index = 0; index < (int)ModalDrawerEntryType.Count; index++)
       {
         type = (ModalDrawerEntryType)index;
         inactiveContentEntries[type] = new List<ModalDrawerOption>();

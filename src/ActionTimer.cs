@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class ActionTimer : MonoBehaviour
+{
+    public float timeLeft;
+
+    public bool IsRunning => enabled && timeLeft > 0;
+
+    private void Update()
+    {
+        timeLeft = Mathf.Max(0, timeLeft - Time.deltaTime);
+    }
+
+    public void StopTimer()
+    {
+        enabled = false;
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public abstract class BaseCardDrag : MonoBehaviour
+{
+    public enum AllowedDragDirection
+    {
+        None,
+        Horizontal,
+        Vertical,
+        All
+    }
+}

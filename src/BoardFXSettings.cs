@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class BoardFXSettings : ScriptableObject
+{
+    public enum BoardFXMode
+    {
+        Persistent,
+        Oneshot,
+        Pulse,
+        Dissolve
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Card3D : MonoBehaviour
+{
+    public ICardOwner owner { get; set; }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Card loader for the 3D card model.
+/// </summary>
+public class Card3DGraphicLoader : CardBasicGraphicLoader
+{
+}

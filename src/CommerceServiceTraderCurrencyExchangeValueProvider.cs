@@ -1,0 +1,17 @@
+using RainierClientSDK.source.Commerce;
+
+/// <summary>
+/// Trader currency exchange values as the commerce service holds them.
+/// </summary>
+public class CommerceServiceTraderCurrencyExchangeValueProvider : ITraderCurrencyExchangeValueProvider
+{
+    public int? GetTraderCurrencyExchangeValue(string cardID)
+    {
+        return Commerce.TryGetTraderCurrencyExchangeValue(cardID, out int value) ? value : (int?)null;
+    }
+
+    public bool DoesCardHaveNonzeroExchangeValueDefined(string cardID)
+    {
+        return GetTraderCurrencyExchangeValue(cardID) is int value && value != 0;
+    }
+}

@@ -1,0 +1,4 @@
+public static class CommonPopupSettings
+{
+    public const float PopupWidth = 900f;
+}

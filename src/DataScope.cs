@@ -1,0 +1,5 @@
+public enum DataScope
+{
+    Session,
+    Persistent,
+}

@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+// Home of the debug tools: the log console, the manager mode dropdowns and the debug command registries.
+public class DebugManager : ManagerSingleton<DebugManager>
+{
+    public struct LogEntry
+    {
+        public string message;
+        public string stackTrace;
+        public LogType type;
+    }
+
+    private const int MAX_LOG_ENTRIES = 500;
+
+    public readonly List<LogEntry> logEntries = new List<LogEntry>();
+
+    public readonly Dictionary<string, string[]> managerModeDropdowns = new Dictionary<string, string[]>();
+
+    public DebugCommandRegistry CommandRegistry { get; private set; }
+    public DebugCommandRunner CommandRunner { get; private set; }
+    public DebugVariableRegistry VariableRegistry { get; private set; }
+
+    protected override void Awake()
+    {
+        base.Awake();
+        CommandRegistry = new DebugCommandRegistry();
+        CommandRunner = new DebugCommandRunner(CommandRegistry);
+        VariableRegistry = new DebugVariableRegistry();
+    }
+
+    public void HandleLog(string logString, string stackTrace, LogType type)
+    {
+        if (logEntries.Count >= MAX_LOG_ENTRIES)
+            logEntries.RemoveAt(0);
+        logEntries.Add(new LogEntry { message = logString, stackTrace = stackTrace, type = type });
+    }
+
+    public void AddManagerModeDebugDropdown(ManagerBase manager)
+    {
+        AddManagerModeDebugDropdown<ManagerMode.Option>(manager);
+    }
+
+    // Lists the modes a manager can run in under its id in the debug layover.
+    public void AddManagerModeDebugDropdown<TMode>(ManagerBase manager) where TMode : Enum
+    {
+        managerModeDropdowns[manager.managerId] = Enum.GetNames(typeof(TMode));
+    }
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+// Counts frames over time for the perf tests.
+public class FramesPerSecond : MonoBehaviour
+{
+    public int frameCount { get; private set; }
+    public float elapsedSeconds { get; private set; }
+    public float averageFps => elapsedSeconds > 0 ? frameCount / elapsedSeconds : 0;
+
+    public void ResetValues()
+    {
+        frameCount = 0;
+        elapsedSeconds = 0;
+    }
+
+    private void Update()
+    {
+        frameCount++;
+        elapsedSeconds += Time.unscaledDeltaTime;
+    }
+}

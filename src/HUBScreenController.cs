@@ -1,0 +1,27 @@
+using UnityEngine;
+
+// One screen of the main menu hub.
+public class HUBScreenController : MonoBehaviour
+{
+    public enum ScreenToReopen
+    {
+        None,
+        Play,
+        Decks,
+        Collection,
+        Shop,
+        Social,
+    }
+
+    public ScreenToReopen screenToReopen;
+
+    public void Open()
+    {
+        gameObject.SetActive(true);
+    }
+
+    public void Close()
+    {
+        gameObject.SetActive(false);
+    }
+}

@@ -1,0 +1,7 @@
+namespace LANNOLIX.Commands
+{
+    public interface IParamCommand<T>
+    {
+        void Execute(T param);
+    }
+}

@@ -1,0 +1,7 @@
+namespace LANNOLIX.Coroutines
+{
+    public interface ICoroutineCommand
+    {
+        void Stop();
+    }
+}

@@ -1,0 +1,6 @@
+namespace LANNOLIX.InAppPurchasing.Fulfillment
+{
+    public class FulfillmentResponse
+    {
+    }
+}

@@ -1,0 +1,24 @@
+namespace LANNOLIX.Letterboxing
+{
+    // The device's native calls; a platform without a mobile network has no carrier.
+    public class SwallowNativeAPI
+    {
+        public interface INativeAPI
+        {
+            bool GetCarrierName(out string carrierName);
+        }
+
+        private class NoNativeAPI : INativeAPI
+        {
+            public bool GetCarrierName(out string carrierName)
+            {
+                carrierName = string.Empty;
+                return false;
+            }
+        }
+
+        public static SwallowNativeAPI Instance { get; } = new SwallowNativeAPI();
+
+        public INativeAPI api { get; private set; } = new NoNativeAPI();
+    }
+}

@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+
+namespace LANNOLIX.NewRelic
+{
+    public class InsightsEvent : IInsightsEvent
+    {
+        public const string SESEventType = "SES";
+
+        // Refreshed by NewRelicManager from the native API.
+        public static string CARRIER_NAME;
+
+        public string eventType { get; }
+        public IDictionary<string, object> attributes { get; } = new Dictionary<string, object>();
+
+        public InsightsEvent(string eventType)
+        {
+            this.eventType = eventType;
+        }
+
+        public static InsightsEvent GetSESEvent(string name)
+        {
+            var evt = new InsightsEvent(SESEventType);
+            evt.attributes["name"] = name;
+            evt.attributes["carrierName"] = CARRIER_NAME;
+            return evt;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace LANNOLIX.Telemetry
+{
+    public interface IQueuedTelemetryEvent
+    {
+        bool ShouldIFireNow();
+        bool ShouldIStayInQueueAfterFiring();
+        TelemetryEvent GetCachableVersion();
+    }
+}

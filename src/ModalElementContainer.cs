@@ -1,0 +1,33 @@
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+public class ModalElementContainer : MonoBehaviour
+{
+    public enum BlockerState
+    {
+        BLOCK,
+        CLOSE
+    }
+
+    [SerializeField] private Button blocker;
+
+    public BlockerState CurrentBlockerState { get; private set; }
+
+    protected void SetBlocker(BlockerState state, UnityAction onClose)
+    {
+        CurrentBlockerState = state;
+        if (!blocker) return;
+        blocker.gameObject.SetActive(true);
+        blocker.onClick.RemoveAllListeners();
+        if (state == BlockerState.CLOSE)
+        {
+            blocker.onClick.AddListener(onClose);
+        }
+    }
+
+    protected void HideBlocker()
+    {
+        if (blocker) blocker.gameObject.SetActive(false);
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+using System.Collections.Generic;
+using RainierClientSDK;
+
+// Holds the client session the server services run on; it comes up after login.
+public class NetworkManager : ManagerSingleton<NetworkManager>
+{
+    public override List<Type> Dependencies => new List<Type> { typeof(LoginManager) };
+
+    public ClientHandler client => ClientHandler.instance;
+}

@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+
+// A message from the server shown in the generic modal drawer: a title and its entries.
+public class ServerModalMessage
+{
+    public string title;
+    public List<ServerModalEntry> entries;
+
+    public ServerModalMessage(string title, List<ServerModalEntry> entries)
+    {
+        this.title = title;
+        this.entries = entries;
+    }
+}

@@ -1,0 +1,3 @@
+public class ShopPageSerialization_Bundles : ShopPageSerialization<ShopPageBundlesData>
+{
+}

@@ -1,0 +1,3 @@
+public class ShopPageSerialization_Expansion : ShopPageSerialization<ShopPageExpansionData>
+{
+}

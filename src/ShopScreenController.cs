@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using RainierClientSDK.Inventory;
+using UnityEngine;
+
+// The shop screen; it shows the cards the player owns.
+public class ShopScreenController : MonoBehaviour
+{
+    public Dictionary<string, int> cardCollection { get; private set; } = new Dictionary<string, int>();
+
+    public void UpdateCardCollection()
+    {
+        var owned = new Dictionary<string, int>();
+        InventoryService.GetCachedOwnedCards(ref owned);
+        cardCollection = owned;
+    }
+}

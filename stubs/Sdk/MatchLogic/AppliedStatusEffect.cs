@@ -1,0 +1,10 @@
+// Stands in for the maker's shared match logic library: a status effect applied to a card.
+namespace MatchLogic
+{
+    public class AppliedStatusEffect
+    {
+        public string statusEffectID;
+        public string sourceEntityID;
+        public string targetEntityID;
+    }
+}

@@ -1,0 +1,9 @@
+// Stands in for the maker's shared match logic library: one selectable entity of a player choice.
+namespace MatchLogic
+{
+    public class EntityOption
+    {
+        public string entityID;
+        public bool isValid;
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for the game's server SDK (platform error model).
+namespace Platform.Sdk.Models
+{
+    public class ErrorResponse
+    {
+        public int code;
+        public string message;
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for the game's server SDK (migration model).
+namespace Platform.Sdk.Models.Migration
+{
+    public class TCGOMigratedCurrency
+    {
+        public string currencyName;
+        public long quantity;
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for the game's server SDK: answer of an expansion challenge call.
+namespace RainierClientSDK.source.ExpansionChallenge
+{
+    public class PurchaseTierResponse
+    {
+        public bool success;
+        public int currentXP;
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in for the game's server SDK: answer of an expansion challenge call.
+using SharedLogicUtils.source.DataTypes.ExpansionChallenge;
+
+namespace RainierClientSDK.source.ExpansionChallenge
+{
+    public class RedeemExpansionResult
+    {
+        public bool success;
+        public ExpansionChallengeProfileData profileData;
+    }
+}

@@ -1,0 +1,12 @@
+// Stands in for the maker's shared logic library: one item granted by an item set.
+namespace SharedLogicUtils.source.DataTypes
+{
+    public class ItemData
+    {
+        public enum ItemType { Card, CardPlayMat, CardSleeves, BasicResourceMat, DeckBox, Coin, Avatar, Currency }
+
+        public string itemId;
+        public ItemType itemType;
+        public int count;
+    }
+}

@@ -1,0 +1,5 @@
+// Stand-in for the engine's LogType enum.
+namespace UnityEngine
+{
+    public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
+}

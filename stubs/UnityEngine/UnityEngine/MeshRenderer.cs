@@ -1,0 +1,5 @@
+// Stand-in for the engine's MeshRenderer: the renderer of a mesh.
+namespace UnityEngine
+{
+    public sealed class MeshRenderer : Renderer { }
+}

@@ -1,0 +1,5 @@
+// Stand-in for the engine's LoadSceneMode enum.
+namespace UnityEngine.SceneManagement
+{
+    public enum LoadSceneMode { Single, Additive }
+}

@@ -1,0 +1,18 @@
+// Stand-in for the engine's ScriptableObject: a data asset object.
+using System;
+
+namespace UnityEngine
+{
+    public class ScriptableObject : Object
+    {
+        public static T CreateInstance<T>() where T : ScriptableObject => (T)CreateInstance(typeof(T));
+        public static ScriptableObject CreateInstance(Type type)
+        {
+            var so = (ScriptableObject)Activator.CreateInstance(type, true);
+            so.name = "";
+            EngineHost.Call(so, "Awake");
+            EngineHost.Call(so, "OnEnable");
+            return so;
+        }
+    }
+}

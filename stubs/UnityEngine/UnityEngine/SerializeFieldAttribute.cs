@@ -1,0 +1,8 @@
+// Stand-in for the engine's SerializeFieldAttribute: Marks a private field as serialized.
+using System;
+
+namespace UnityEngine
+{
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class SerializeFieldAttribute : Attribute { }
+}

@@ -1,0 +1,31 @@
+// Stand-in for the engine's Time: frame time advanced by the host's frame steps, scaled by timeScale.
+namespace UnityEngine
+{
+    public static class Time
+    {
+        public static float time { get; private set; }
+        public static float deltaTime { get; private set; }
+        public static float unscaledDeltaTime { get; private set; }
+        public static float smoothDeltaTime { get; private set; }
+        public static int frameCount { get; private set; }
+        public static float timeScale { get; set; } = 1;
+        public static float fixedDeltaTime { get; set; } = 0.02f;
+
+        internal static void Advance(float dt)
+        {
+            frameCount++;
+            unscaledDeltaTime = dt;
+            deltaTime = dt * timeScale;
+            time += deltaTime;
+            smoothDeltaTime = frameCount == 1 ? deltaTime : smoothDeltaTime + (deltaTime - smoothDeltaTime) * 0.2f;
+        }
+
+        internal static void Reset()
+        {
+            time = deltaTime = unscaledDeltaTime = smoothDeltaTime = 0;
+            frameCount = 0;
+            timeScale = 1;
+            fixedDeltaTime = 0.02f;
+        }
+    }
+}

@@ -1,0 +1,5 @@
+// Stand-in for the engine's WaitForEndOfFrame: resumes a coroutine at the end of the current frame.
+namespace UnityEngine
+{
+    public sealed class WaitForEndOfFrame : YieldInstruction { }
+}
