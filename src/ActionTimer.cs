@@ -4,8 +4,6 @@ public class ActionTimer : MonoBehaviour
 {
     public float timeLeft;
 
-    public bool IsRunning => enabled && timeLeft > 0;
-
     private void Update()
     {
         timeLeft = Mathf.Max(0, timeLeft - Time.deltaTime);

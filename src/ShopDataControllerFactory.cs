@@ -21,6 +21,6 @@ public static class ShopDataControllerFactory
     public static IShopDataController Create(ShopDataManager manager)
     {
         // The mode is looked up per manager instance, so each manager can run in its own mode.
-        return CreateForMode(ManagerMode.GetModeForManager(manager));
+        return CreateForMode(ManagerMode.GetModeForManager<ShopDataManager>(manager));
     }
 }

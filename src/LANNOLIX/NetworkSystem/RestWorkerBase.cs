@@ -13,7 +13,6 @@ namespace LANNOLIX.NetworkSystem
         private static readonly HttpClient client = new HttpClient();
         private readonly HttpRequestMessage request;
 
-        public string url { get; }
         public bool isDone { get; private set; }
         public long responseCode { get; private set; }
         public string responseText { get; private set; }
@@ -22,7 +21,6 @@ namespace LANNOLIX.NetworkSystem
 
         public RestWorkerBase(HttpMethod method, string url, string jsonBody = null, IDictionary<string, string> headers = null)
         {
-            this.url = url;
             request = new HttpRequestMessage(method, url);
             if (jsonBody != null)
             {

@@ -4,8 +4,6 @@ namespace LANNOLIX.NewRelic
 {
     public class InsightsEvent : IInsightsEvent
     {
-        public const string SESEventType = "SES";
-
         // Refreshed by NewRelicManager from the native API.
         public static string CARRIER_NAME;
 
@@ -19,7 +17,7 @@ namespace LANNOLIX.NewRelic
 
         public static InsightsEvent GetSESEvent(string name)
         {
-            var evt = new InsightsEvent(SESEventType);
+            var evt = new InsightsEvent("SES");
             evt.attributes["name"] = name;
             evt.attributes["carrierName"] = CARRIER_NAME;
             return evt;

@@ -8,7 +8,7 @@ namespace LANNOLIX.UI.News
 {
   public class NewsDataManager : ManagerSingleton<NewsDataManager>
   {
-    private const string NewsConfigDocId = "news-config_0.1";
+    private const string NewsConfigDocId = "news_0.0";
     private const string NewsConfigKey = "news";
 
     public static NewsConfigData NewsConfigData { get; private set; }
