@@ -17,7 +17,7 @@ public static class BootScene
         typeof(AvatarManager), typeof(NewsDataManager), typeof(OverlayManager),
     };
 
-    public static GameManager Build(string userName, string password)
+    public static GameManager Build(string userName, string password, string insightsUri = null)
     {
         GameManager game = null;
         EngineHost.Build(() =>
@@ -30,6 +30,11 @@ public static class BootScene
                 {
                     EngineHost.SetField(login, "userName", userName);
                     EngineHost.SetField(login, "password", password);
+                }
+                if (manager is NewRelicManager)
+                {
+                    EngineHost.SetField(manager, "key", "local-insert-key");
+                    EngineHost.SetField(manager, "uri", insightsUri);
                 }
                 if (manager is PTCSLoginManager)
                     new GameObject("LoginWebView").AddComponent<LoginWebView>().transform.SetParent(manager.transform);

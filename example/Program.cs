@@ -1,6 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using RainierClientSDK;
 using UnityEngine;
 
@@ -11,7 +14,33 @@ public static class Program
     {
         string seed = args.Length > 0 ? args[0] : Path.Combine(AppContext.BaseDirectory, "server.json");
         ServerState.LoadJson(File.ReadAllText(seed));
-        var game = BootScene.Build("ash", "pika");
+
+        // Collector stand-in on this machine: telemetry and insights posts are answered 200 and counted.
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        string collector = $"http://127.0.0.1:{((IPEndPoint)probe.LocalEndpoint).Port}/";
+        probe.Stop();
+        using var listener = new HttpListener();
+        listener.Prefixes.Add(collector);
+        listener.Start();
+        int posts = 0;
+        new Thread(() =>
+        {
+            try
+            {
+                while (true)
+                {
+                    var context = listener.GetContext();
+                    Interlocked.Increment(ref posts);
+                    context.Response.StatusCode = 200;
+                    context.Response.Close();
+                }
+            }
+            catch (Exception) when (!listener.IsListening) { }
+        }) { IsBackground = true }.Start();
+        ServerState.Current.configDocuments["game-settings_0.0"]["settings"]["telemetry_url"] = collector;
+
+        var game = BootScene.Build("ash", "pika", collector + "insights");
 
         var reported = new System.Collections.Generic.HashSet<ManagerBase>();
         bool done = EngineHost.StepUntil(() =>
@@ -21,6 +50,7 @@ public static class Program
             return game.finishedLoading || game.loadErrorCode != null;
         }, 20000, 0.1f);
 
+        Console.WriteLine($"collector posts: {posts}");
         if (!game.finishedLoading)
         {
             Console.WriteLine($"loading failed: {game.loadErrorCode ?? "timed out"}");

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using SharedSDKUtils;
 
 // Debug options given on the command line: a custom deck, forced matchmaking and a saved board state to start.
@@ -10,6 +11,9 @@ public class CommandLineOptionsProvider : ManagerSingleton<CommandLineOptionsPro
     public bool ForceMatchmaking { get; private set; }
 
     public bool StartSavedState { get; private set; }
+
+    // The inventory adds the custom deck at its init, replacing the valid standard decks of its name, so the deck rules load first.
+    public override List<Type> Dependencies => new List<Type> { typeof(DeckValidationManager) };
 
     protected override IEnumerator Initialize()
     {

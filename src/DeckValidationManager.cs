@@ -19,7 +19,7 @@ public class DeckValidationManager : ManagerSingleton<DeckValidationManager>
     /// </summary>
     public string CurrentFormat { get; set; } = DeckFormat.Standard.ToString().ToLower();
 
-    public override List<Type> Dependencies => new List<Type> { typeof(ConfigManager), typeof(DebugManager), typeof(CardDatabaseManager), typeof(PlayerInventoryManager) };
+    public override List<Type> Dependencies => new List<Type> { typeof(ConfigManager), typeof(DebugManager), typeof(CardDatabaseManager), typeof(NetworkManager) };
 
     /// <summary>
     /// The controller exists from Awake, so a deck checked before the rules load (the inventory's

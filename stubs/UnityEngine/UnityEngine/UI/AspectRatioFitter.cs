@@ -1,4 +1,4 @@
-// Stand-in for the engine's AspectRatioFitter: sizes its RectTransform to an aspect ratio inside or around its parent.
+// Stand-in for the engine's AspectRatioFitter: sizes its RectTransform to an aspect ratio inside or around its parent, again each frame's layout pass.
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
@@ -12,7 +12,7 @@ namespace UnityEngine.UI
         public AspectMode aspectMode { get => m_AspectMode; set { m_AspectMode = value; Fit(); } }
         public float aspectRatio { get => m_AspectRatio; set { m_AspectRatio = value; Fit(); } }
 
-        void Fit()
+        internal void Fit()
         {
             if (!(transform is RectTransform rt)) return;
             var size = rt.sizeDelta;
@@ -31,5 +31,6 @@ namespace UnityEngine.UI
         }
 
         protected virtual void OnEnable() => Fit();
+        void LateUpdate() => Fit();
     }
 }

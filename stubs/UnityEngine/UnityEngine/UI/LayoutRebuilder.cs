@@ -5,7 +5,7 @@ namespace UnityEngine.UI
     {
         public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot)
         {
-            foreach (var f in layoutRoot.GetComponentsInChildren<AspectRatioFitter>()) f.aspectRatio = f.aspectRatio;
+            foreach (var f in layoutRoot.GetComponentsInChildren<AspectRatioFitter>()) f.Fit();
         }
     }
 }

@@ -43,7 +43,7 @@ namespace RainierClientSDK.source.Quest
             return Task.FromResult(true);
         }
 
-        public static Task<CompleteQuestResponse> CompleteQuestAsync(string questEntryId, ActionGroupType actionGroupType, Action<ErrorResponse> onError)
+        public static async Task<CompleteQuestResponse> CompleteQuestAsync(string questEntryId, ActionGroupType actionGroupType, Action<ErrorResponse> onError)
         {
             var response = new CompleteQuestResponse();
             var quest = State.active.Find(q => q.questEntryId == questEntryId);
@@ -56,7 +56,7 @@ namespace RainierClientSDK.source.Quest
                 response.message = $"Quest {questEntryId}: {response.status}";
                 onError?.Invoke(new ErrorResponse { message = response.message });
             }
-            return Task.FromResult(response);
+            return response;
         }
 
         public static Task<GetAllDefinedQuestsResponse> GetAllDefinedQuests(Action<ErrorResponse> onError)
