@@ -22,8 +22,7 @@ public class DeckValidationManager : ManagerSingleton<DeckValidationManager>
     public override List<Type> Dependencies => new List<Type> { typeof(ConfigManager), typeof(DebugManager), typeof(CardDatabaseManager), typeof(NetworkManager) };
 
     /// <summary>
-    /// The controller exists from Awake, so a deck checked before the rules load (the inventory's
-    /// command-line deck) is simply not valid yet.
+    /// The controller exists from Awake, so a deck checked before the rules load is simply not valid yet.
     /// </summary>
     protected override void Awake()
     {
