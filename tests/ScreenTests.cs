@@ -23,7 +23,6 @@ using R = DebugCommandDefinition.ResultCode;
 public class ScreenTests
 {
     // A fresh world and server, and no strings left from another test's localization.
-    static void Reset(string seed = null) { TestScene.Reset(seed); LocalizationManager.Instance.SetStrings(new Dictionary<string, string>()); }
     static T Make<T>(Component parent = null, string n = null) where T : Component
     {
         var c = new GameObject(n).AddComponent<T>();
@@ -83,7 +82,7 @@ public class ScreenTests
     [Fact]
     public void ServerMessagesShowOneASecondInTheClosedDrawer()
     {
-        Reset();
+        TestScene.Reset();
         PlayerPrefs.SetInt("TestFps", 30);
         var rm = Rainier();
         var (drawer, popup) = (rm.genericModalDrawer, rm.genericModalPopup);
@@ -115,7 +114,7 @@ public class ScreenTests
     [Fact]
     public void NumberWheelCommandOpensTheWheel()
     {
-        Reset();
+        TestScene.Reset();
         var (rm, dm) = (Rainier(), Add<DebugManager>());
         Initialize(dm);
         Assert.Equal(60, Application.targetFrameRate);
@@ -143,7 +142,7 @@ public class ScreenTests
     [Fact]
     public void LastOpenedScreenReopensOnceBlockersAreUp()
     {
-        Reset();
+        TestScene.Reset();
         var (rm, om) = (Rainier(), Add<OverlayManager>());
         Initialize(om);
         var nav = Menu(out var screens);
@@ -168,7 +167,7 @@ public class ScreenTests
     [Fact]
     public void NewsOverlayPagesAndMarksNewsRead()
     {
-        Reset(@"{configDocuments:{'news_0.0':{news:{news_id:'n1',overflow_label_id:'news_more',overflow_banner_id:'ovf_{0}_{1}',news_pages:[
+        TestScene.Reset(@"{configDocuments:{'news_0.0':{news:{news_id:'n1',overflow_label_id:'news_more',overflow_banner_id:'ovf_{0}_{1}',news_pages:[
             {headerLocId:'h1',bannerAssets:['b1_{1}'],entriesInPage:[{titleLocId:'t1',bodyLocId:'x1'},{NewsContentType:1,titleLocId:'d1',deckDefinitionIDs:['deckA']}]},
             {headerLocId:'h2',bannerAssets:['b2'],entriesInPage:[{titleLocId:'t2',bodyLocId:'x2'}]}]}}}}");
         Initialize(Add<ConfigManager>(), Add<NewsDataManager>());
@@ -222,7 +221,7 @@ public class ScreenTests
     [Fact]
     public void FriendMatchOverlayShowsChallengeDeck()
     {
-        Reset("{decks:{d1:{deckID:'d1',deckName:'Fire',deckBox:'t7box'}},activeDecks:{Challenge:'d1'}}");
+        TestScene.Reset("{decks:{d1:{deckID:'d1',deckName:'Fire',deckBox:'t7box'}},activeDecks:{Challenge:'d1'}}");
         File.WriteAllText(Path.Combine(Directory.CreateDirectory(Application.streamingAssetsPath).FullName, "t7box"), "");
         var raised = new List<string>();
         SendJoinMatchOverlayScreenGroup overlay = null;
@@ -262,7 +261,7 @@ public class ScreenTests
         var err = new StringWriter();
         foreach (var loaded in new[] { false, true })
         {
-            Reset();
+            TestScene.Reset();
             (GameManager game, DebugManager dm) = (null, null);
             Build(() => (game, dm) = (Add<GameManager>(), Add<DebugManager>()));
             if (loaded) Assert.True(StepUntil(() => game.finishedLoading));
