@@ -43,7 +43,7 @@ public static class Program
         var game = BootScene.Build("ash", "pika", collector + "insights");
 
         var reported = new System.Collections.Generic.HashSet<ManagerBase>();
-        bool done = EngineHost.StepUntil(() =>
+        EngineHost.StepUntil(() =>
         {
             foreach (var manager in game.managers.Where(m => m.initialized && reported.Add(m)))
                 Console.WriteLine($"initialized {manager.GetType().Name}");

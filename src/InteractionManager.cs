@@ -537,6 +537,7 @@ public class InteractionManager : ManagerSingleton<InteractionManager>
                         }
 
                         currentInteraction = new Interaction(interactable, true, true);
+                        currentInteraction.lastTouchPosScreen = cur.screenPosition;
 
                         currentInteraction.interactable.OnEnter(new TouchInfo(cur.screenPosition, this, false));
                         // Only call OnDown when we're actually first entering a newly interacted object on THIS frame
