@@ -1,8 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// Shows or hides its object, changing it only when the state differs.
-/// </summary>
+// Shows or hides its object, changing it only when the state differs.
 public class AnimatedSetActive : MonoBehaviour
 {
     public void SetActiveState(bool isActive)

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using RainierClientSDK.Inventory;
 
-/// <summary>
-/// The player's owned avatar items and deck customizations, read from the inventory service cache.
-/// </summary>
+// The player's owned avatar items and deck customizations, read from the inventory service cache.
 public class AvatarCustomizationPlayerInventory
 {
     public Dictionary<string, int> OwnedOutfitItems { get; private set; } = new Dictionary<string, int>();

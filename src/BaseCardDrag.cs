@@ -4,9 +4,6 @@ public abstract class BaseCardDrag : MonoBehaviour
 {
     public enum AllowedDragDirection
     {
-        None,
-        Horizontal,
-        Vertical,
-        All
+        None
     }
 }

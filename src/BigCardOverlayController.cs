@@ -1,9 +1,7 @@
 using CardDatabase.DataAccess;
 using UnityEngine;
 
-/// <summary>
-/// Overlay showing one archetype's card large, stepping to adjacent archetypes of the list it was opened from.
-/// </summary>
+// Overlay showing one archetype's card large, stepping to adjacent archetypes of the list it was opened from.
 public class BigCardOverlayController : OverlayScreenGroup
 {
     [SerializeField] protected CardBasicGraphicLoader centerCardGraphicLoader;
@@ -24,9 +22,7 @@ public class BigCardOverlayController : OverlayScreenGroup
         Activate();
     }
 
-    /// <summary>
-    /// Moves to the next archetype of the list; with none left the overlay closes.
-    /// </summary>
+    // Moves to the next archetype of the list; with none left the overlay closes.
     public void NextClicked()
     {
         ArchetypeDBCards next = adjacentProvider?.GetAdjacentArchetypeStack(selectedStack, SlideDirection.RIGHT);

@@ -4,9 +4,6 @@ public class BoardFXSettings : ScriptableObject
 {
     public enum BoardFXMode
     {
-        Persistent,
-        Oneshot,
-        Pulse,
-        Dissolve
+        Persistent
     }
 }

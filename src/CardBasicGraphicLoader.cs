@@ -1,9 +1,7 @@
 using System;
 using System.Collections;
 
-/// <summary>
-/// Loads a full card image, with or without its parallel holo finish.
-/// </summary>
+// Loads a full card image, with or without its parallel holo finish.
 public class CardBasicGraphicLoader : AssetBundleGraphicLoader
 {
     public bool IsParallelHolo { get; private set; }

@@ -4,9 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using CardDatabase.DataAccess;
 
-/// <summary>
-/// Loads the card rows of the config documents named in cardDbConfigDocs into the client card database.
-/// </summary>
+// Loads the card rows of the config documents named in cardDbConfigDocs into the client card database.
 public class CardDatabaseManager : ManagerSingleton<CardDatabaseManager>
 {
     private const string CARDS_KEY = "cards";
@@ -25,10 +23,7 @@ public class CardDatabaseManager : ManagerSingleton<CardDatabaseManager>
         foreach (string docId in cardDbConfigDocs)
         {
             var cardsTask = ConfigManager.GetValueAsync<List<CardDataRow>>(docId, CARDS_KEY, response => { });
-            while (!cardsTask.IsCompleted)
-            {
-                yield return null;
-            }
+            yield return cardsTask.AsIEnumerator();
 
             // A document that fails to load adds no cards; the others still load.
             if (cardsTask.IsFaulted || cardsTask.Result == null) continue;

@@ -1,9 +1,7 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 
-/// <summary>
-/// Area a dragged card stub is dropped on; it lights while a drag runs and applies the stub's drop action.
-/// </summary>
+// Area a dragged card stub is dropped on; it lights while a drag runs and applies the stub's drop action.
 public class CardDropTarget : MonoBehaviour, IDropHandler
 {
     [SerializeField] private HUBEditDeckController deckController;

@@ -1,9 +1,7 @@
 using System;
 using CardDatabase.DataAccess;
 
-/// <summary>
-/// Decides whether a card can be bought with trader currency and how many copies.
-/// </summary>
+// Decides whether a card can be bought with trader currency and how many copies.
 public class CardPurchaseEvaluator
 {
     [Flags]
@@ -24,10 +22,7 @@ public class CardPurchaseEvaluator
         this.limitProviders = limitProviders;
     }
 
-    /// <summary>
-    /// A card without an exchange value cannot be bought; one whose value is defined as zero is flagged
-    /// uncraftable.
-    /// </summary>
+    // A card without an exchange value cannot be bought; one whose value is defined as zero is flagged uncraftable.
     public PurchaseDisallowedReason EvaluatePurchasability(CardDataRow card)
     {
         PurchaseDisallowedReason reasons = PurchaseDisallowedReason.NONE;
@@ -41,9 +36,7 @@ public class CardPurchaseEvaluator
         return reasons;
     }
 
-    /// <summary>
-    /// The lowest limit any provider knows (negative means unknown); 0 when none knows one.
-    /// </summary>
+    // The lowest limit any provider knows (negative means unknown); 0 when none knows one.
     public int CalculateCardPurchaseLimit(ICardDataRow card)
     {
         int limit = -1;
@@ -56,9 +49,7 @@ public class CardPurchaseEvaluator
         return Math.Max(limit, 0);
     }
 
-    /// <summary>
-    /// The copies of the card in the deck that the player does not own, at least one.
-    /// </summary>
+    // The copies of the card in the deck that the player does not own, at least one.
     public static int CalculateNumberToPurchase(ArchetypeDBCards archetypeStack, string cardID)
     {
         return Math.Max(1, -archetypeStack.RelativeDeckQuantityForSpecificCard(cardID));

@@ -2,9 +2,7 @@ using CardDatabase.DataAccess;
 using LANNOLIX.Localization;
 using UnityEngine;
 
-/// <summary>
-/// Popup offering copies of one card for trader currency.
-/// </summary>
+// Popup offering copies of one card for trader currency.
 public class CardPurchasePopupParts : MonoBehaviour
 {
     [SerializeField] private CardCountStackParts cardDisplay;

@@ -1,8 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// A card stub of the deck editor lists.
-/// </summary>
 public class CardStubParts : MonoBehaviour
 {
     [SerializeField] private GameObject[] countDisplays = new GameObject[0];

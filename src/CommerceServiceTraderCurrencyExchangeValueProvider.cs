@@ -1,8 +1,5 @@
 using RainierClientSDK.source.Commerce;
 
-/// <summary>
-/// Trader currency exchange values as the commerce service holds them.
-/// </summary>
 public class CommerceServiceTraderCurrencyExchangeValueProvider : ITraderCurrencyExchangeValueProvider
 {
     public int? GetTraderCurrencyExchangeValue(string cardID)

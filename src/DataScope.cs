@@ -1,5 +1,4 @@
 public enum DataScope
 {
-    Session,
-    Persistent,
+    Session
 }

@@ -52,8 +52,6 @@ public abstract class DebugCommandDefinition
 
     protected virtual string LayoverPathFormat => "Debug Commands/{0}";
 
-    public string LayoverPath => string.Format(LayoverPathFormat, Name);
-
     public virtual IEnumerable<ParamDefinition> Parameters
     {
         get { yield break; }

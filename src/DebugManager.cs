@@ -18,16 +18,12 @@ public class DebugManager : ManagerSingleton<DebugManager>
 
     public readonly Dictionary<string, string[]> managerModeDropdowns = new Dictionary<string, string[]>();
 
-    public DebugCommandRegistry CommandRegistry { get; private set; }
     public DebugCommandRunner CommandRunner { get; private set; }
-    public DebugVariableRegistry VariableRegistry { get; private set; }
 
     protected override void Awake()
     {
         base.Awake();
-        CommandRegistry = new DebugCommandRegistry();
-        CommandRunner = new DebugCommandRunner(CommandRegistry);
-        VariableRegistry = new DebugVariableRegistry();
+        CommandRunner = new DebugCommandRunner(new DebugCommandRegistry());
     }
 
     public void HandleLog(string logString, string stackTrace, LogType type)

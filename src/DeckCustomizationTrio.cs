@@ -1,9 +1,7 @@
 using SharedSDKUtils;
 using UnityEngine;
 
-/// <summary>
-/// Shows a deck's box, sleeve and coin.
-/// </summary>
+// Shows a deck's box, sleeve and coin.
 public class DeckCustomizationTrio : MonoBehaviour
 {
     [SerializeField] private AssetBundleGraphicLoader deckBoxLoader;

@@ -6,15 +6,10 @@ using UnityEngine;
 // The play screen's deck picker.
 public class DeckSelectController : MonoBehaviour
 {
-    public DeckInfo selectedDeck { get; private set; }
-
     // Selects the active deck of the mode and hands it on; nothing happens without one.
     public void SetFirstActiveDeck(GameMode gameMode, Action<DeckInfo> onDeckSelected)
     {
         if (ManagerSingleton<DeckValidationManager>.instance.TryGetActiveDeck(gameMode, out DeckInfo deck))
-        {
-            selectedDeck = deck;
             onDeckSelected?.Invoke(deck);
-        }
     }
 }

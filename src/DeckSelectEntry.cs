@@ -1,8 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// One deck of a deck selection list.
-/// </summary>
 public class DeckSelectEntry : MonoBehaviour
 {
 }

@@ -7,23 +7,16 @@ using MatchLogic;
 using SharedSDKUtils;
 using SharedSDKUtils.DeckValidation;
 
-/// <summary>
-/// Deck rules per format, through the deck validation controller of the manager's mode.
-/// </summary>
+// Deck rules per format, through the deck validation controller of the manager's mode.
 public class DeckValidationManager : ManagerSingleton<DeckValidationManager>
 {
     private IDeckValidationController _deckValidationController;
 
-    /// <summary>
-    /// The format the deck editor builds for.
-    /// </summary>
     public string CurrentFormat { get; set; } = DeckFormat.Standard.ToString().ToLower();
 
     public override List<Type> Dependencies => new List<Type> { typeof(ConfigManager), typeof(DebugManager), typeof(CardDatabaseManager), typeof(NetworkManager) };
 
-    /// <summary>
-    /// The controller exists from Awake, so a deck checked before the rules load is simply not valid yet.
-    /// </summary>
+    // The controller exists from Awake, so a deck checked before the rules load is simply not valid yet.
     protected override void Awake()
     {
         base.Awake();

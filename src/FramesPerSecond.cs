@@ -5,7 +5,6 @@ public class FramesPerSecond : MonoBehaviour
 {
     public int frameCount { get; private set; }
     public float elapsedSeconds { get; private set; }
-    public float averageFps => elapsedSeconds > 0 ? frameCount / elapsedSeconds : 0;
 
     public void ResetValues()
     {

@@ -3,9 +3,7 @@ using SharedSDKUtils;
 using UnityEngine;
 using UnityEngine.UI;
 
-/// <summary>
-/// The deck editor screen: the working deck, its deck panel, the collection drawer and the big card overlay.
-/// </summary>
+// The deck editor screen: the working deck, its deck panel, the collection drawer and the big card overlay.
 public class HUBEditDeckController : MonoBehaviour
 {
     public static bool IsEditorDragging;
@@ -48,9 +46,7 @@ public class HUBEditDeckController : MonoBehaviour
         UpdateEditDeckUIAfterChange(newCardToSelect: "", saveModifications: true);
     }
 
-    /// <summary>
-    /// Redraws the deck panel; a save also revalidates the deck and puts it into the inventory.
-    /// </summary>
+    // Redraws the deck panel; a save also revalidates the deck and puts it into the inventory.
     public void UpdateEditDeckUIAfterChange(string newCardToSelect, bool saveModifications)
     {
         deckPanel.Refresh(WorkingDeck, newCardToSelect);

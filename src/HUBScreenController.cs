@@ -8,9 +8,6 @@ public class HUBScreenController : MonoBehaviour
         None,
         Play,
         Decks,
-        Collection,
-        Shop,
-        Social,
     }
 
     public ScreenToReopen screenToReopen;

@@ -1,16 +1,12 @@
 using System.Collections.Generic;
 using CardDatabase.DataAccess;
 
-/// <summary>
-/// A list of archetype stacks the big card overlay can step through.
-/// </summary>
+// A list of archetype stacks the big card overlay can step through.
 public interface IAdjacentArchetypeCardStackProvider
 {
     ArchetypeDBCards GetAdjacentArchetypeStack(ArchetypeDBCards current, SlideDirection direction);
 
-    /// <summary>
-    /// The stack next to current in stacks, wrapping at the ends; null for an empty list.
-    /// </summary>
+    // The stack next to current in stacks, wrapping at the ends; null for an empty list.
     static ArchetypeDBCards GetAdjacent(List<ArchetypeDBCards> stacks, ArchetypeDBCards current, SlideDirection direction)
     {
         if (stacks.Count == 0) return null;

@@ -1,8 +1,6 @@
 using UnityEngine.UI;
 
-/// <summary>
-/// A UI graphic that draws nothing and only catches raycasts.
-/// </summary>
+// A UI graphic that draws nothing and only catches raycasts.
 public class InvisibleUIRaycastTarget : Graphic
 {
 }

@@ -12,11 +12,8 @@ public class ModalElementContainer : MonoBehaviour
 
     [SerializeField] private Button blocker;
 
-    public BlockerState CurrentBlockerState { get; private set; }
-
     protected void SetBlocker(BlockerState state, UnityAction onClose)
     {
-        CurrentBlockerState = state;
         if (!blocker) return;
         blocker.gameObject.SetActive(true);
         blocker.onClick.RemoveAllListeners();

@@ -3,9 +3,7 @@ using System.Linq;
 using CardDatabase.DataAccess;
 using UnityEngine;
 
-/// <summary>
-/// The deck being edited, one archetype stack per archetype in the deck, in archetype order.
-/// </summary>
+// The deck being edited, one archetype stack per archetype in the deck, in archetype order.
 public class ModifiedDeckPanel : MonoBehaviour, IAdjacentArchetypeCardStackProvider
 {
     private readonly List<ArchetypeDBCards> deckStacks = new List<ArchetypeDBCards>();

@@ -1,9 +1,7 @@
 using System;
 using CardDatabase.DataAccess;
 
-/// <summary>
-/// The most copies of one named card a deck of the current format may hold (-1 for an unknown format).
-/// </summary>
+// The most copies of one named card a deck of the current format may hold (-1 for an unknown format).
 public class NamedCardCollectionLimitProvider : ICardCollectionLimitProvider
 {
     private readonly Func<string> getCurrentFormat;

@@ -15,9 +15,4 @@ public class OperationSaver
     }
 
     public readonly List<SavedOperation> savedOperations = new List<SavedOperation>();
-
-    public void Save(int operationId, string description)
-    {
-        savedOperations.Add(new SavedOperation { operationId = operationId, description = description });
-    }
 }

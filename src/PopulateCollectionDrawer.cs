@@ -2,10 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using CardDatabase.DataAccess;
 
-/// <summary>
-/// The player's collection in the deck editor: one archetype stack per archetype of the card database,
-/// in the current sort order.
-/// </summary>
+// The deck editor's collection: one archetype stack per archetype of the card database, in sort order.
 public class PopulateCollectionDrawer : MonoSingleton<PopulateCollectionDrawer>, IAdjacentArchetypeCardStackProvider
 {
     public enum SortOption

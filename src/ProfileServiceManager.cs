@@ -44,8 +44,7 @@ public static class ProfileServiceManager
             _requesting = true;
             _lastRequestTime = Time.time;
             Task<bool> task = _request();
-            while (!task.IsCompleted)
-                yield return null;
+            yield return task.AsIEnumerator();
             _requesting = false;
             _result = task.Status == TaskStatus.RanToCompletion && task.Result ? ResultCode.REQUEST_SUCCESS : ResultCode.REQUEST_FAILED;
         }

@@ -4,9 +4,7 @@ using CardDatabase.DataAccess;
 using UnityEngine;
 using UnityEngine.UI;
 
-/// <summary>
-/// One option per rarity of the open archetype, with its deck and owned counts; a click selects it.
-/// </summary>
+// One option per rarity of the open archetype, with its deck and owned counts; a click selects it.
 public class RarityDrawerParts : MonoBehaviour
 {
     [SerializeField] private CardCountStackParts rarityOptionPrefab;

@@ -2,10 +2,7 @@ using System.Collections.Generic;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
-/// <summary>
-/// A shop page read from its config document: the fields of its pageData key and, by keyName, the
-/// collections it lists.
-/// </summary>
+// A shop page: the fields of its pageData key and the collections it lists by keyName.
 public abstract class ShopPageData
 {
     public string typeKey;

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
-/// <summary>
-/// Reads the shop pages manifest; a page entry without a config name is left out.
-/// </summary>
+// Reads the shop pages manifest; a page entry without a config name is left out.
 public class ShopPageManifestSerialization : JsonConverter
 {
     public override bool CanWrite => false;

@@ -2,10 +2,7 @@ using System;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
-/// <summary>
-/// Reads a whole page JSON ({"pageData": {...}, "keyName": {...}}) into T: the pageData fields, then
-/// each collection that pageData names and the JSON holds.
-/// </summary>
+// Reads a page JSON into T: the pageData fields, then each collection pageData names by keyName.
 public class ShopPageSerialization<T> : JsonConverter where T : ShopPageData, new()
 {
     private const string PageDataKey = "pageData";
@@ -28,15 +25,10 @@ public class ShopPageSerialization<T> : JsonConverter where T : ShopPageData, ne
             string keyName = collection.Value<string>(KeyNameKey);
             if (keyName != null && wholePage[keyName] is JObject collectionJson)
             {
-                ReadCollection(page, keyName, collectionJson);
+                page.collections[keyName] = collectionJson;
             }
         }
         return page;
-    }
-
-    protected virtual void ReadCollection(T page, string keyName, JObject collectionJson)
-    {
-        page.collections[keyName] = collectionJson;
     }
 
     public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)

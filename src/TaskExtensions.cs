@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Threading.Tasks;
+using UnityEngine;
 
 public static class TaskExtensions
 {
@@ -8,6 +9,15 @@ public static class TaskExtensions
         while (!task.IsCompleted)
         {
             yield return null;
+        }
+    }
+
+    // Logs a finished task's fault once instead of rethrowing it.
+    public static void IgnoreExceptionsFromTask(this Task task, string taskName)
+    {
+        if (task.IsFaulted)
+        {
+            Debug.LogWarning($"{taskName} failed: {task.Exception.GetBaseException().Message}");
         }
     }
 }

@@ -15,7 +15,6 @@ namespace LANNOLIX.NetworkSystem
 
         public bool isDone { get; private set; }
         public long responseCode { get; private set; }
-        public string responseText { get; private set; }
         public string error { get; private set; }
         public bool isSuccess { get { return isDone && error == null; } }
 
@@ -34,11 +33,7 @@ namespace LANNOLIX.NetworkSystem
 
         public IEnumerator Send()
         {
-            Task task = Run();
-            while (!task.IsCompleted)
-            {
-                yield return null;
-            }
+            yield return Run().AsIEnumerator();
             isDone = true;
         }
 
@@ -49,7 +44,6 @@ namespace LANNOLIX.NetworkSystem
                 using (var response = await client.SendAsync(request))
                 {
                     responseCode = (long)response.StatusCode;
-                    responseText = await response.Content.ReadAsStringAsync();
                     if (!response.IsSuccessStatusCode)
                     {
                         error = responseCode + " " + response.ReasonPhrase;

@@ -8,7 +8,7 @@ namespace LANNOLIX.Telemetry
         public IDictionary<string, object> Data { get; } = new Dictionary<string, object>();
         public Verbosity EventPriorityLevel { get; protected set; } = Verbosity.Default;
 
-        // Queued events keep changing their Data; what is sent is a snapshot of it.
+        // Queued events whose Data keeps changing override this to send a snapshot.
         public virtual TelemetryEvent GetCachableVersion()
         {
             return this;

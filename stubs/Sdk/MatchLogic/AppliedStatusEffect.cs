@@ -3,8 +3,5 @@ namespace MatchLogic
 {
     public class AppliedStatusEffect
     {
-        public string statusEffectID;
-        public string sourceEntityID;
-        public string targetEntityID;
     }
 }

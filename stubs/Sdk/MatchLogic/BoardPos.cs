@@ -1,5 +1,5 @@
 // Stands in for the maker's shared match logic library: board positions.
 namespace MatchLogic
 {
-    public enum BoardPos { NONE, HAND, DECK, ACTIVE, BENCH, DISCARD, PRIZE, STADIUM, LOST_ZONE }
+    public enum BoardPos { NONE }
 }

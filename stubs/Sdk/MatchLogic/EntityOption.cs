@@ -3,7 +3,5 @@ namespace MatchLogic
 {
     public class EntityOption
     {
-        public string entityID;
-        public bool isValid;
     }
 }

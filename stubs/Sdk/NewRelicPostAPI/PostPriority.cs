@@ -1,5 +1,5 @@
 // Stands in for the maker's insights posting library: queue priority of an insights post.
 namespace NewRelicPostAPI
 {
-    public enum PostPriority { Normal = 1, High = 2 }
+    public enum PostPriority { Normal }
 }

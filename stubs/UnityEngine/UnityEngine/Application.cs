@@ -1,4 +1,4 @@
-// Stand-in for the engine's Application: data folders (settable by the host), frame rate, version and platform of this process.
+// Stand-in for the engine's Application: data folders, frame rate, version and platform of this process.
 using System;
 using System.IO;
 using System.Reflection;
@@ -7,14 +7,10 @@ namespace UnityEngine
 {
     public static class Application
     {
-        static string dataPath = Path.Combine(Path.GetTempPath(), "EngineStandIn", Environment.ProcessId.ToString());
+        static readonly string dataPath = Path.Combine(Path.GetTempPath(), "EngineStandIn", Environment.ProcessId.ToString());
 
-        public static string persistentDataPath
-        {
-            get { Directory.CreateDirectory(dataPath); return dataPath; }
-            set => dataPath = value;
-        }
-        public static string streamingAssetsPath { get; set; } = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
+        public static string persistentDataPath => Directory.CreateDirectory(dataPath).FullName;
+        public static string streamingAssetsPath { get; } = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
         public static int targetFrameRate { get; set; } = -1;
         public static string version => Assembly.GetEntryAssembly()?.GetName().Version?.ToString(3) ?? "";
         public static RuntimePlatform platform => OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer : OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer;

@@ -7,7 +7,6 @@ namespace UnityEngine
     {
         Action<AsyncOperation> onCompleted;
         public bool isDone { get; private set; }
-        public float progress => isDone ? 1 : 0;
 
         public event Action<AsyncOperation> completed
         {

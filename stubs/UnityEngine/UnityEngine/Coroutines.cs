@@ -65,8 +65,6 @@ namespace UnityEngine
             Finish(c);
         }
 
-        internal static void Stop(MonoBehaviour owner, IEnumerator routine) => Stop(all.FirstOrDefault(c => c.owner == (object)owner && c.routine == routine));
-
         internal static void StopAll(MonoBehaviour owner)
         {
             var mine = all.Where(c => ReferenceEquals(c.owner, owner)).ToArray();

@@ -23,7 +23,6 @@ namespace UnityEngine
         public static void LogError(object message) => unityLogger.Log(LogType.Error, message);
         public static void LogException(Exception exception) => unityLogger.LogException(exception);
         public static void LogException(Exception exception, Object context) => unityLogger.LogException(exception, context);
-        public static void LogFormat(string format, params object[] args) => unityLogger.LogFormat(LogType.Log, format, args);
         public static void Assert(bool condition) { if (!condition) unityLogger.Log(LogType.Assert, "Assertion failed"); }
     }
 }

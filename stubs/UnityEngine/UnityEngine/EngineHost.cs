@@ -35,7 +35,6 @@ namespace UnityEngine
             Input.Reset();
             SceneManager.Reset();
             LayerMask.Reset();
-            Screen.Reset();
             EventSystem.current = null;
             Debug.unityLogger.logHandler = Debug.defaultHandler;
             suspend = 0;

@@ -6,7 +6,6 @@ namespace UnityEngine
     public interface ILogger : ILogHandler
     {
         ILogHandler logHandler { get; set; }
-        bool logEnabled { get; set; }
         void Log(LogType logType, object message);
         void LogException(Exception exception);
         void LogFormat(LogType logType, string format, params object[] args);

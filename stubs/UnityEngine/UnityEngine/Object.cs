@@ -14,7 +14,6 @@ namespace UnityEngine
 
         public virtual string name { get => objName; set => objName = value; }
 
-        public int GetInstanceID() => id;
         public override int GetHashCode() => id;
         public override bool Equals(object other) => other is Object o ? this == o : other == null && IsNull(this);
         public override string ToString() => $"{name} ({GetType().FullName})";
@@ -31,9 +30,8 @@ namespace UnityEngine
             return copy;
         }
 
-        public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Instantiate((Object)original, parent, false);
-        public static Object Instantiate(Object original) => Instantiate(original, null, true);
+        public static T Instantiate<T>(T original) where T : Object => (T)Instantiate(original, null, true);
+        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Instantiate(original, parent, false);
         static Object Instantiate(Object original, Transform parent, bool worldPositionStays)
         {
             if (original is GameObject go) return Cloner.CloneTree(go, parent, worldPositionStays).Item1;

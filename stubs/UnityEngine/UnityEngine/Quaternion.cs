@@ -1,13 +1,5 @@
 // Stand-in for the engine's Quaternion: a rotation value (the stand-in's transforms do not rotate).
-using System;
-
 namespace UnityEngine
 {
-    [Serializable]
-    public struct Quaternion
-    {
-        public float x, y, z, w;
-        public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
-        public static Quaternion identity => new Quaternion(0, 0, 0, 1);
-    }
+    public struct Quaternion { }
 }

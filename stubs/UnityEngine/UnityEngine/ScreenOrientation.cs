@@ -1,5 +1,5 @@
 // Stand-in for the engine's ScreenOrientation enum.
 namespace UnityEngine
 {
-    public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5 }
+    public enum ScreenOrientation { LandscapeLeft = 3, LandscapeRight = 4 }
 }

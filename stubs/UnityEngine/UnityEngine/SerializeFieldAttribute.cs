@@ -1,4 +1,4 @@
-// Stand-in for the engine's SerializeFieldAttribute: Marks a private field as serialized.
+// Stand-in for the engine's SerializeFieldAttribute: marks a private field as serialized.
 using System;
 
 namespace UnityEngine

@@ -1,10 +1,5 @@
-// Stand-in for the engine's Sprite: a rectangle of a texture.
+// Stand-in for the engine's Sprite: an image asset.
 namespace UnityEngine
 {
-    public sealed class Sprite : Object
-    {
-        public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, rect = rect };
-    }
+    public sealed class Sprite : Object { }
 }

@@ -1,10 +1,5 @@
 // Stand-in for the engine's TextAsset: a text file asset.
 namespace UnityEngine
 {
-    public class TextAsset : Object
-    {
-        public TextAsset(string text) { this.text = text; }
-        public string text { get; }
-        public override string ToString() => text;
-    }
+    public class TextAsset : Object { }
 }

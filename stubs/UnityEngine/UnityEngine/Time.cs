@@ -1,4 +1,4 @@
-// Stand-in for the engine's Time: frame time advanced by the host's frame steps, scaled by timeScale.
+// Stand-in for the engine's Time: frame time advanced by the host's frame steps.
 namespace UnityEngine
 {
     public static class Time
@@ -8,15 +8,13 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get; private set; }
         public static float smoothDeltaTime { get; private set; }
         public static int frameCount { get; private set; }
-        public static float timeScale { get; set; } = 1;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float fixedDeltaTime { get; } = 0.02f;
 
         internal static void Advance(float dt)
         {
             frameCount++;
-            unscaledDeltaTime = dt;
-            deltaTime = dt * timeScale;
-            time += deltaTime;
+            unscaledDeltaTime = deltaTime = dt;
+            time += dt;
             smoothDeltaTime = frameCount == 1 ? deltaTime : smoothDeltaTime + (deltaTime - smoothDeltaTime) * 0.2f;
         }
 
@@ -24,8 +22,6 @@ namespace UnityEngine
         {
             time = deltaTime = unscaledDeltaTime = smoothDeltaTime = 0;
             frameCount = 0;
-            timeScale = 1;
-            fixedDeltaTime = 0.02f;
         }
     }
 }

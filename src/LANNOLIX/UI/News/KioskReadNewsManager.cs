@@ -5,9 +5,7 @@ using SharedLogicUtils.DataTypes;
 
 namespace LANNOLIX.UI.News
 {
-  /// <summary>
-  /// Kiosk mode keeps no read state: nothing is ever read and marking is dropped.
-  /// </summary>
+  // Kiosk mode keeps no read state: nothing is ever read and marking is dropped.
   public class KioskReadNewsManager : IReadNewsData
   {
     public Task<IReadOnlyCollection<string>> GetReadNewsAsync(Action<ErrorResponse> onError)

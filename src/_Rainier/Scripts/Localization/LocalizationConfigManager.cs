@@ -7,7 +7,7 @@ using UnityEngine;
 
 namespace _Rainier.Scripts.Localization
 {
-    // Loads the strings of the player's language (keys of the localization document) from the config service into the LocalizationManager.
+    // Loads the strings of the player's language from the localization config document into the LocalizationManager.
     public class LocalizationConfigManager : ManagerSingleton<LocalizationConfigManager>
     {
         private const string LOCALIZATION_DOC_ID = "localization_0.0";

@@ -10,12 +10,10 @@ namespace CardDatabase.DataAccess
         public string ExpansionID { get; set; }
         public FormatFlags Formats { get; set; }
         public bool IsParallelHolo { get; set; }
-        public string ImageAssetBundle { get; set; }
         public int OwnedQuantity { get; set; }
 
         public FormatFlags CardFormat() => Formats;
 
-        public string GetImageAssetBundleName() =>
-            string.IsNullOrEmpty(ImageAssetBundle) ? CardID.ToLowerInvariant() : ImageAssetBundle;
+        public string GetImageAssetBundleName() => CardID.ToLowerInvariant();
     }
 }

@@ -4,10 +4,5 @@ namespace CardDatabase.DataAccess
     public interface ICardDataRow
     {
         string CardID { get; }
-        string EnglishCardName { get; }
-        int ArchetypeID { get; }
-        string Rarity { get; }
-        int OwnedQuantity { get; }
-        FormatFlags CardFormat();
     }
 }

@@ -3,6 +3,5 @@ namespace MatchLogic.Views
 {
     public interface IEntityView
     {
-        string EntityID { get; }
     }
 }

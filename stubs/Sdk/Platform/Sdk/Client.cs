@@ -22,8 +22,7 @@ namespace Platform.Sdk
             var migration = state.migration;
             if (migration.status != TCGOMigrationStatus.Possible && migration.status != TCGOMigrationStatus.Unknown)
             {
-                errorHandler?.Invoke(this, new HttpResponseMessage(HttpStatusCode.Conflict),
-                    new ErrorResponse { code = (int)HttpStatusCode.Conflict, message = $"Migration not allowed: {migration.status}" });
+                errorHandler?.Invoke(this, new HttpResponseMessage(HttpStatusCode.Conflict), new ErrorResponse());
                 return Task.CompletedTask;
             }
 

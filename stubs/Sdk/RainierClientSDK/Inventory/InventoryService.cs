@@ -73,7 +73,7 @@ namespace RainierClientSDK.Inventory
         {
             long credited = 0;
             foreach (var id in itemIds) credited += DustItem(id);
-            GetOwnedCardsAsync(null, onError);
+            Fill(_ownedCards, ServerState.Current.cards);
             Fill(_ownedOutfitItems, ServerState.Current.outfitItems);
             Fill(_deckCustomizations, ServerState.Current.deckCustomizations);
             return Task.FromResult(credited);

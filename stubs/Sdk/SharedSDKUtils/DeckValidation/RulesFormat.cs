@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using CardDatabase.DataAccess;
-using Newtonsoft.Json;
 using SharedLogicUtils.Config.Controllers;
 using SharedLogicUtils.source.DeckValidation;
 
@@ -19,8 +18,8 @@ namespace SharedSDKUtils.DeckValidation
         public List<DeckRule> deckRules = new List<DeckRule>();
         public string validCardsForFormatQuery;
 
-        [JsonIgnore] private HashSet<string> validCards;
-        [JsonIgnore] private HashSet<string> countExemptCards = new HashSet<string>();
+        private HashSet<string> validCards;
+        private HashSet<string> countExemptCards = new HashSet<string>();
 
         public Task BuildDataForValidationAsync(ConfigLoader loader, IRulesDocIdProvider rulesDocIdProvider)
         {

@@ -10,7 +10,6 @@ namespace UnityEngine.Events
         readonly List<Delegate> listeners = new List<Delegate>();
 
         protected void Add(Delegate d) => listeners.Add(d);
-        protected void Remove(Delegate d) { var i = listeners.LastIndexOf(d); if (i >= 0) listeners.RemoveAt(i); }
         public void RemoveAllListeners() => listeners.Clear();
 
         protected void InvokeAll(Action<Delegate> call)

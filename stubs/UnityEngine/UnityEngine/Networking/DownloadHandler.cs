@@ -6,7 +6,6 @@ namespace UnityEngine.Networking
     public class DownloadHandler
     {
         internal byte[] received;
-        public byte[] data => received;
         public string text => received == null ? null : Encoding.UTF8.GetString(received);
     }
 }

@@ -8,7 +8,6 @@ namespace UnityEngine.SceneManagement
         internal Scene(int handle) { this.handle = handle; }
         public int handle { get; }
         public string name => SceneManager.Info(handle)?.name;
-        public int buildIndex => SceneManager.Info(handle)?.buildIndex ?? -1;
         public bool IsValid() => SceneManager.Info(handle) != null;
         public GameObject[] GetRootGameObjects() { var h = handle; return EngineHost.world.Where(g => g && !g.IsAsset && g.transform.parent == null && g.sceneHandle == h).ToArray(); }
 

@@ -8,11 +8,11 @@ namespace UnityEngine.SceneManagement
 {
     public static class SceneManager
     {
-        internal sealed class SceneInfo { public int handle, buildIndex; public string name; }
+        internal sealed class SceneInfo { public int handle; public string name; }
 
         static readonly List<SceneInfo> scenes = new List<SceneInfo>();
         static readonly List<(string name, Action build)> buildList = new List<(string, Action)>();
-        static readonly List<(string name, LoadSceneMode mode, AsyncOperation op)> loads = new List<(string, LoadSceneMode, AsyncOperation)>();
+        static readonly List<(string name, AsyncOperation op)> loads = new List<(string, AsyncOperation)>();
         static int nextHandle;
         internal static int activeHandle;
         internal static int DontDestroyHandle;
@@ -22,7 +22,7 @@ namespace UnityEngine.SceneManagement
         internal static SceneInfo Info(int handle) => scenes.FirstOrDefault(s => s.handle == handle);
         static SceneInfo NewScene(string name)
         {
-            var s = new SceneInfo { handle = ++nextHandle, name = name, buildIndex = buildList.FindIndex(b => b.name == name) };
+            var s = new SceneInfo { handle = ++nextHandle, name = name };
             scenes.Add(s);
             return s;
         }
@@ -38,33 +38,27 @@ namespace UnityEngine.SceneManagement
             return true;
         }
 
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
+        public static AsyncOperation LoadSceneAsync(string sceneName)
         {
             var op = new AsyncOperation();
-            loads.Add((sceneName, mode, op));
+            loads.Add((sceneName, op));
             return op;
         }
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single) => LoadSceneAsync(buildList[sceneBuildIndex].name, mode);
 
-        static void Load(string name, LoadSceneMode mode, AsyncOperation op)
+        static void Load(string name, AsyncOperation op)
         {
-            if (mode == LoadSceneMode.Single)
-                foreach (var s in scenes.Where(s => s.handle != DontDestroyHandle).ToArray())
-                {
-                    foreach (var go in new Scene(s.handle).GetRootGameObjects()) EngineHost.DestroyNow(go);
-                    if (s.handle != activeHandle) scenes.Remove(s);
-                }
+            foreach (var s in scenes.Where(s => s.handle != DontDestroyHandle).ToArray())
+            {
+                foreach (var go in new Scene(s.handle).GetRootGameObjects()) EngineHost.DestroyNow(go);
+                if (s.handle != activeHandle) scenes.Remove(s);
+            }
             var old = GetActiveScene();
             var scene = NewScene(name);
             var build = buildList.FirstOrDefault(b => b.name == name).build;
             activeHandle = scene.handle;
             if (build != null) EngineHost.Build(build);
-            if (mode == LoadSceneMode.Single)
-            {
-                activeSceneChanged?.Invoke(old, new Scene(scene.handle));
-                scenes.Remove(Info(old.handle));
-            }
-            else activeHandle = old.handle;
+            activeSceneChanged?.Invoke(old, new Scene(scene.handle));
+            scenes.Remove(Info(old.handle));
             op.Complete();
         }
 
@@ -72,7 +66,7 @@ namespace UnityEngine.SceneManagement
         {
             var due = loads.ToArray();
             loads.Clear();
-            foreach (var l in due) Load(l.name, l.mode, l.op);
+            foreach (var l in due) Load(l.name, l.op);
         }
 
         internal static void Register(string name, Action build)

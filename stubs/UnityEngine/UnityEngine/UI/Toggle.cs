@@ -32,7 +32,7 @@ namespace UnityEngine.UI
         void Set(bool value, bool notify)
         {
             if (m_IsOn == value) return;
-            if (m_Group && m_Group.isActiveAndEnabled && isActiveAndEnabled && !value && !m_Group.allowSwitchOff && !m_Group.AnyOtherOn(this)) return;
+            if (m_Group && m_Group.isActiveAndEnabled && isActiveAndEnabled && !value && !m_Group.m_AllowSwitchOff && !m_Group.AnyOtherOn(this)) return;
             m_IsOn = value;
             if (m_Group && m_Group.isActiveAndEnabled && isActiveAndEnabled && value) m_Group.NotifyToggleOn(this, notify);
             if (notify) onValueChanged.Invoke(m_IsOn);

@@ -7,9 +7,8 @@ namespace UnityEngine.UI
 {
     public class ToggleGroup : UIBehaviour
     {
-        [SerializeField] bool m_AllowSwitchOff;
+        [SerializeField] internal bool m_AllowSwitchOff;
         readonly List<Toggle> toggles = new List<Toggle>();
-        public bool allowSwitchOff { get => m_AllowSwitchOff; set => m_AllowSwitchOff = value; }
 
         public void RegisterToggle(Toggle toggle) { if (!toggles.Contains(toggle)) toggles.Add(toggle); }
         public void UnregisterToggle(Toggle toggle) => toggles.Remove(toggle);

@@ -3,7 +3,5 @@ namespace Platform.Sdk.Models
 {
     public class ErrorResponse
     {
-        public int code;
-        public string message;
     }
 }

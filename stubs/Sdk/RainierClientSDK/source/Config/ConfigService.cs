@@ -1,6 +1,5 @@
 // Stand-in for the game's server SDK: the config service, serving the config documents held in RainierClientSDK.ServerState.
 using System;
-using System.Collections.Generic;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using SharedLogicUtils.Config.Models;
@@ -14,7 +13,7 @@ namespace RainierClientSDK.source.Config
         {
             document = null;
             if (docId == null || !ServerState.Current.configDocuments.TryGetValue(docId, out var source)) return false;
-            document = new ConfigDocument { id = docId };
+            document = new ConfigDocument();
             foreach (var key in source) document.keys[key.Key] = new ConfigKey { contentString = key.Value.ToString(Formatting.None) };
             return true;
         }
@@ -24,17 +23,6 @@ namespace RainierClientSDK.source.Config
             if (TryGetDocument(docId, out var document)) return Task.FromResult(document);
             onError?.Invoke(new ErrorResponse { errorCode = 404, message = $"Config document {docId} not found" });
             return Task.FromResult<ConfigDocument>(null);
-        }
-
-        public static Task<List<ConfigDocument>> GetDocumentsAsync(IEnumerable<string> docIds, Action<ErrorResponse> onError)
-        {
-            var documents = new List<ConfigDocument>();
-            foreach (var docId in docIds)
-            {
-                if (TryGetDocument(docId, out var document)) documents.Add(document);
-                else onError?.Invoke(new ErrorResponse { errorCode = 404, message = $"Config document {docId} not found" });
-            }
-            return Task.FromResult(documents);
         }
     }
 }

@@ -38,7 +38,7 @@ namespace RainierClientSDK.source.Inbox
             var message = Messages.Find(m => m.messageId == messageId);
             if (message == null)
             {
-                onError?.Invoke(new ErrorResponse { code = 404, message = $"Inbox message {messageId} not found" });
+                onError?.Invoke(new ErrorResponse());
                 return null;
             }
             change(message);

@@ -14,7 +14,7 @@ namespace RainierClientSDK.source.Player
         internal static void SyncFromServer()
         {
             var state = ServerState.Current;
-            _cached = new PlayerInfo { accountID = state.accountID, activeDecks = new Dictionary<GameMode, string>(state.activeDecks) };
+            _cached = new PlayerInfo { activeDecks = new Dictionary<GameMode, string>(state.activeDecks) };
         }
 
         public static PlayerInfo GetCachedPlayerInfo() => _cached;

@@ -6,7 +6,6 @@ namespace RainierClientSDK.source.Player
 {
     public class PlayerInfo
     {
-        public string accountID;
         public Dictionary<GameMode, string> activeDecks = new Dictionary<GameMode, string>();
 
         public string GetActiveDeckForMode(GameMode gameMode)

@@ -5,7 +5,6 @@ namespace SharedLogicUtils.Config.Models
 {
     public class ConfigDocument
     {
-        public string id;
         public Dictionary<string, ConfigKey> keys = new Dictionary<string, ConfigKey>();
     }
 }

@@ -3,10 +3,8 @@ namespace SharedLogicUtils.source.DataTypes
 {
     public class ItemData
     {
-        public enum ItemType { Card, CardPlayMat, CardSleeves, BasicResourceMat, DeckBox, Coin, Avatar, Currency }
+        public enum ItemType { Card, CardPlayMat, CardSleeves, BasicResourceMat, DeckBox, Coin, Avatar }
 
-        public string itemId;
         public ItemType itemType;
-        public int count;
     }
 }

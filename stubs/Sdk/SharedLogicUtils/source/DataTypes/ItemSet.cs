@@ -1,12 +1,9 @@
 // Stands in for the maker's shared logic library: a set of items sold or granted together, with its price.
-using System.Collections.Generic;
-
 namespace SharedLogicUtils.source.DataTypes
 {
     public class ItemSet
     {
         public string id;
         public ItemSetCosts costs = new ItemSetCosts();
-        public List<ItemData> items = new List<ItemData>();
     }
 }

@@ -19,7 +19,7 @@ namespace SharedLogicUtils.source.Dust
                 if (!(cardCompendium != null && cardCompendium.TryGetGuid(item, out guid)) && !(itemCompendium != null && itemCompendium.TryGetGuid(item, out guid))) continue;
                 if (guid == null || !ownedItemsByGuid.TryGetValue(guid, out var owned)) continue;
                 int surplus = entry.maxCards >= 0 && owned > entry.maxCards ? owned - entry.maxCards : 0;
-                results[item] = new DustResult { howManyTurnedToDust = surplus, currencyGained = (long)surplus * entry.dustValue, currency = dustValueType.item };
+                results[item] = new DustResult { howManyTurnedToDust = surplus };
             }
             return results;
         }

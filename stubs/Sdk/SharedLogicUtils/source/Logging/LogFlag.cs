@@ -1,5 +1,5 @@
 // Stands in for the maker's shared logic library: log levels.
 namespace SharedLogicUtils.source.Logging
 {
-    public enum LogFlag { Info, Warning, Error }
+    public enum LogFlag { Error }
 }

@@ -4,7 +4,5 @@ namespace SharedLogicUtils.source.Services.Query.Responses
     public class DustResult
     {
         public int howManyTurnedToDust;
-        public long currencyGained;
-        public string currency;
     }
 }

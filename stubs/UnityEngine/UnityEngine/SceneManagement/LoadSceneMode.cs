@@ -1,5 +1,0 @@
-// Stand-in for the engine's LoadSceneMode enum.
-namespace UnityEngine.SceneManagement
-{
-    public enum LoadSceneMode { Single, Additive }
-}
