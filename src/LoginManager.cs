@@ -10,7 +10,7 @@ public class LoginManager : ManagerSingleton<LoginManager>
     public class LoginData
     {
         public string authToken;
-        public ServerState.User UserData;
+        public UserData UserData;
     }
 
     // Skips login (and the consent flow) entirely.

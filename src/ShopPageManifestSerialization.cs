@@ -1,19 +1,18 @@
 using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Converters;
 using Newtonsoft.Json.Linq;
 
 // Reads the shop pages manifest; a page entry without a config name is left out.
-public class ShopPageManifestSerialization : JsonConverter
+public class ShopPageManifestSerialization : CustomCreationConverter<ShopPagesManifestData>
 {
-    public override bool CanWrite => false;
-
-    public override bool CanConvert(Type objectType) => objectType == typeof(ShopPagesManifestData);
+    public override ShopPagesManifestData Create(Type objectType) => new ShopPagesManifestData();
 
     public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
     {
         JObject manifestJson = JObject.Load(reader);
-        var manifest = new ShopPagesManifestData();
+        var manifest = Create(objectType);
         if (manifestJson["livePages"] is JArray pages)
         {
             manifest.livePages = new List<ShopPagesManifestData.ShopPageConfig>();
@@ -27,10 +26,5 @@ public class ShopPageManifestSerialization : JsonConverter
             }
         }
         return manifest;
-    }
-
-    public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
-    {
-        throw new NotSupportedException();
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -10,17 +11,30 @@ public class BootTests
         TestScene.Reset(TestScene.ExampleSeed);
         var game = BootScene.Build("ash", "pika");
 
-        Assert.True(EngineHost.StepUntil(() => game.finishedLoading || game.loadErrorCode != null, 20000, 0.1f));
+        // Frame each manager came up in: a manager finishes only in a later frame than every dependency.
+        var upAt = new Dictionary<ManagerBase, int>();
+        Assert.True(EngineHost.StepUntil(() =>
+        {
+            foreach (var m in game.managers.Where(m => m.initialized && !upAt.ContainsKey(m))) upAt[m] = Time.frameCount;
+            return game.finishedLoading || game.loadErrorCode != null;
+        }, 20000, 0.1f));
         Assert.Null(game.loadErrorCode);
         Assert.True(game.finishedLoading);
-        Assert.Equal(BootScene.Managers.Length, game.managers.Count);
-        Assert.All(game.managers, m => Assert.True(m.initialized));
+        Assert.Equal(BootScene.Managers.Length, upAt.Count);
         foreach (var manager in game.managers)
-        {
-            int index = game.managers.IndexOf(manager);
             foreach (var dependency in manager.Dependencies)
-                Assert.True(game.managers.FindIndex(m => m.GetType() == dependency) < index, $"{dependency.Name} before {manager.GetType().Name}");
-        }
-        Assert.NotNull(LoginManager.instance.loginData);
+                Assert.True(upAt[game.managers.Find(m => m.GetType() == dependency)] < upAt[manager], $"{dependency.Name} before {manager.GetType().Name}");
+        Assert.Equal("Ash", LoginManager.instance.loginData.UserData.screen_name);
+        Assert.Equal("Leaf Starter", LANNOLIX.Localization.LocalizationManager.Instance.GetString("starter_leaf"));
+        Debug.LogException(new System.Exception("after loading"));
+        Assert.Null(game.loadErrorCode);
+
+        // An exception while loading records the load error code, and loading never finishes.
+        TestScene.Reset(TestScene.ExampleSeed);
+        game = BootScene.Build("ash", "pika");
+        EngineHost.Step();
+        Debug.LogException(new System.Exception("while loading"));
+        Assert.False(EngineHost.StepUntil(() => game.finishedLoading, 100, 0.1f));
+        Assert.Equal("10099", game.loadErrorCode);
     }
 }

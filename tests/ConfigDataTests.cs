@@ -18,33 +18,22 @@ public class ConfigDataTests
         $"'set-manifest_0.0':{{'manifest':{{'sets':['x']}}}},'item-set-database-x_0.0':{Sets(extraSet)}}}}}";
 
     [Fact]
-    public void ItemSetsMergeFixedDocumentsAndManifestSets()
+    public void ItemSetsMergeFixedDocumentsAndManifestSetsBehindATimeGate()
     {
         TestScene.Reset(ItemSetSeed("d"));
         var sets = TestScene.Add<ItemSetDatabaseManager>();
         TestScene.Initialize(TestScene.Add<ConfigManager>(), sets);
-
         Assert.Equal(new[] { "a", "b", "c", "d" }, sets.ItemSets.Keys.OrderBy(k => k));
         Assert.True(sets.TryGetItemSet("D", out var set));
         Assert.Equal("d", set.id);
-    }
 
-    [Fact]
-    public void DuplicateSetIdEndsTheFetch()
-    {
         TestScene.Reset(ItemSetSeed("a"));
-        var sets = TestScene.Add<ItemSetDatabaseManager>();
-        TestScene.Initialize(TestScene.Add<ConfigManager>(), sets);
-
+        sets = TestScene.Add<ItemSetDatabaseManager>();
+        var host = TestScene.Add<ConfigManager>();
+        TestScene.Initialize(host, sets);
         Assert.Null(sets.ItemSets);
         Assert.False(sets.TryGetItemSet("a", out _));
-    }
 
-    [Fact]
-    public void TimeGatedRequestRefusesWithinGateAndWhileRunning()
-    {
-        TestScene.Reset();
-        var host = TestScene.Add<ConfigManager>();
         int runs = 0;
         var pending = new TaskCompletionSource<bool>();
         var gate = new Gate(() => { runs++; return pending.Task; }, 2f);
@@ -76,7 +65,7 @@ public class ConfigDataTests
         TestScene.Initialize(TestScene.Add<ConfigManager>(), shop);
 
         Assert.Collection(shop.LiveShopPages,
-            p => Assert.Equal("h", (string)Assert.IsType<ShopPageFeaturedData>(p).collections["hero"]["item"]),
+            p => Assert.Equal("h", (string)Assert.Single(Assert.IsType<ShopPageFeaturedData>(p).collections).Value["item"]),
             p => Assert.IsType<ShopPageBundlesData>(p));
 
         TestScene.Reset();
@@ -106,34 +95,17 @@ public class ConfigDataTests
 
     static DeckInfo Deck(int first) => new DeckInfo { deckID = "d1", cards = Enumerable.Range(0, 15).ToDictionary(i => "c" + i, i => i == 0 ? first : 4) };
 
-    static DeckValidationManager StartDecks(string cardsJson)
+    [Fact]
+    public void DeckRulesOwnershipFormatsAndActiveDeck()
     {
         var cards = string.Join(",", Enumerable.Range(0, 16).Select(i => $"{{'CardID':'c{i}','EnglishCardName':'n{i % 15}','Formats':'{(i < 15 ? "STANDARD" : "EXPANDED")}'}}"));
-        TestScene.Reset("{'cards':" + cardsJson + ",'decks':{'d1':" + Newtonsoft.Json.JsonConvert.SerializeObject(Deck(4)) + "},'configDocuments':{" +
+        TestScene.Reset("{'cards':{'c0':2," + string.Join(",", Enumerable.Range(1, 14).Select(i => $"'c{i}':4")) + "},'decks':{'d1':" +
+            Newtonsoft.Json.JsonConvert.SerializeObject(Deck(4)) + "},'configDocuments':{" +
             "'card-database_0.0':{'cards':[" + cards + "]},'deck-rules-manifest_0.0':{'manifest':{'Standard':['rules-std_0.0']}}," +
             "'rules-std_0.0':{'rules':{'format':'Standard','validCardsForFormatQuery':\"Formats LIKE '%STANDARD%'\"," +
             "'deckRules':[{'ruleLocID':'size_rule','count':60},{'ruleLocID':'card_count_rule','count':4}]}}}}");
         var decks = TestScene.Add<DeckValidationManager>();
         TestScene.Initialize(TestScene.Add<ConfigManager>(), TestScene.Add<CardDatabaseManager>(), TestScene.Add<PlayerInventoryManager>(), decks);
-        return decks;
-    }
-
-    [Fact]
-    public void DeckOfSixtyPassesAndFiftyNineFailsOnSize()
-    {
-        var decks = StartDecks("{" + string.Join(",", Enumerable.Range(0, 15).Select(i => $"'c{i}':4")) + "}");
-
-        Assert.True(decks.ValidateDeck(Deck(4), "standard", out var errors));
-        Assert.Empty(errors.entries);
-        Assert.False(decks.ValidateDeck(Deck(3), "standard", out errors));
-        Assert.Equal(("size_rule", 59), (errors.entries.Single().ruleLocID, errors.entries.Single().count));
-        Assert.Equal((60, 4, -1), (decks.GetDeckSizeForFormat("Standard"), decks.GetMaxNamedCardCount("standard"), decks.GetDeckSizeForFormat("expanded")));
-    }
-
-    [Fact]
-    public void DeckRulesReportEachBrokenRuleAndUnknownFormats()
-    {
-        var decks = StartDecks("{'c0':2," + string.Join(",", Enumerable.Range(1, 14).Select(i => $"'c{i}':4")) + "}");
         var bad = Deck(4);
         bad.cards["c15"] = 1;
 
@@ -148,14 +120,16 @@ public class ConfigDataTests
         Assert.True(decks.IsCardValidForFormat("standard", card));
         Assert.False(decks.IsCardValidForFormat("unknown", card));
         Assert.Throws<ArgumentNullException>(() => decks.IsCardValidForFormat(null, card));
-    }
 
-    [Fact]
-    public void ActiveDeckIsSetForEveryModeThroughThePlayer()
-    {
-        var decks = StartDecks("{}");
+        ServerState.Current.cards["c0"] = 4;
+        RainierClientSDK.Inventory.InventoryService.GetOwnedCardsAsync(null, null).Wait();
+        Assert.True(decks.ValidateDeck(Deck(4), "standard", out errors));
+        Assert.Empty(errors.entries);
+        Assert.False(decks.ValidateDeck(Deck(3), "standard", out errors));
+        Assert.Equal(("size_rule", 59), (errors.entries.Single().ruleLocID, errors.entries.Single().count));
+        Assert.Equal((60, 4, -1), (decks.GetDeckSizeForFormat("Standard"), decks.GetMaxNamedCardCount("standard"), decks.GetDeckSizeForFormat("expanded")));
+
         bool? done = null;
-
         Assert.False(decks.TryGetActiveDeck(GameMode.Standard, out _));
         decks.SetActiveDeck(GameMode.Invalid, "d1", ok => done = ok);
         Assert.True(EngineHost.StepUntil(() => done != null));

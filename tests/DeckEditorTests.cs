@@ -22,7 +22,7 @@ public class DeckEditorTests
         "compendiums":{"card-compendium":{"a1":"g1","b1":"g2","s1":"g3"},"avatar-compendium_0.0":{},"deck-customization-compendium_0.0":{}},
         "configDocuments":{"card-database_0.0":{"cards":[{"CardID":"a1","EnglishCardName":"Alpha","ArchetypeID":1,"Rarity":"Common","Formats":1},
         {"CardID":"a2","EnglishCardName":"Alpha","ArchetypeID":1,"Rarity":"Rare","Formats":1,"IsParallelHolo":true},
-        {"CardID":"a3","EnglishCardName":"Alpha","ArchetypeID":1,"Rarity":"Rare","Formats":1},
+        {"CardID":"a3","EnglishCardName":"Alpha","ArchetypeID":1,"Rarity":"Rare","Formats":2},
         {"CardID":"b1","EnglishCardName":"Beta","ArchetypeID":2,"Rarity":"Promo","Formats":1},
         {"CardID":"s1","EnglishCardName":"Gamma","ArchetypeID":3,"Rarity":"Common","Formats":9}]},
         "dust-table_0.1":{"tables":[{"filter":"Rarity = 'Common'","maxCards":3},{"filter":"Rarity = 'Rare'","maxCards":2}]},
@@ -90,7 +90,7 @@ public class DeckEditorTests
             Set(parts, "buttonText", buyText = Text(parts), "defaultIcon", Part<Image>(parts).gameObject, "errorIcon", unownedIcon = Part<Image>(parts).gameObject);
             Set(popup = Part<CardPurchasePopupParts>(overlay), "ownedCountText", owned = Text(popup));
             uncraftable = Part<AnimatedSetActive>(overlay).gameObject;
-            cam = Part<Camera>(null).gameObject;
+            cam = Part<Camera>(overlay).gameObject;
             Set(overlay, "centerCardGraphicLoader", loader, "rarityCountText", rarityCount = Text(overlay), "rarityCountLabel", rarityLabel = Text(overlay),
                 "cardsAmountInDeckText", inDeck = Text(overlay), "rarityDrawerParts", rarities, "deckEditor", editor, "removeButton", remove = Part<Button>(overlay),
                 "addButton", add = Part<Button>(overlay), "addCardPurchaseParts", parts, "cardPurchasePopup", popup,
@@ -123,6 +123,9 @@ public class DeckEditorTests
         overlay.RemoveClicked();
         Assert.Equal("3/2", Of(inDeck));
         Assert.True(add.interactable);
+        rarities.RarityOptions[2].GetComponent<Button>().onClick.Invoke(); // a3 is not a Standard card and has no copy in the deck
+        Assert.True(!add.interactable && remove.interactable);
+        rarities.RarityOptions[1].GetComponent<Button>().onClick.Invoke();
         overlay.AddClicked();
         Assert.Equal(3, editor.WorkingDeck.QuantityOf("a2"));
         Assert.False(add.interactable);
@@ -136,7 +139,7 @@ public class DeckEditorTests
 
         overlay.CloseAddCardOverlay();
         EngineHost.Step();
-        Assert.Equal(new[] { "a1", "a2", "a1", "b1" }, shown);
+        Assert.Equal(new[] { "a1", "a2", "a3", "a2", "a1", "b1" }, shown);
     }
 
     [Fact]
@@ -157,6 +160,8 @@ public class DeckEditorTests
         Assert.False(cam.activeSelf);
         other.Deactivate(); EngineHost.Step();
         Assert.True(cam.activeSelf);
+        overlay.CloseAddCardOverlay(); EngineHost.Step();
+        Assert.False(cam.activeInHierarchy);
     }
 
     [Fact]

@@ -58,6 +58,7 @@ public class InteractionTests
         int table = AddLayer("CardTable");
         InteractionManager im = null;
         List<string> calls = null, ui = null;
+        GameObject col = null;
         Build(() =>
         {
             var cam = Add<Camera>();
@@ -66,7 +67,7 @@ public class InteractionTests
             Add<EventSystem>().gameObject.AddComponent<ExposedInputModule>();
             SetField(im = Add<InteractionManager>(), "targetCamera", cam);
             SetField(im, "maxRaycastDistance", 100f);
-            var col = new GameObject("collider") { layer = table };
+            col = new GameObject("collider") { layer = table };
             col.AddComponent<BoxCollider>().size = new Vector3(1000, 100, 1);
             SetField(col.AddComponent<CardInteractionRouter>(), "cardInteractions", Card(new GameObject("card"), out calls));
             var img = new GameObject("image", typeof(RectTransform));
@@ -90,7 +91,16 @@ public class InteractionTests
         SetFocus(false);
         Frame(300, 0, left: true, n: 3); Frame(300, 0);
         Assert.Equal(new[] { "OnEnter", "OnCardPressed", "OnCardRelease", "OnCardTapped" }, ui);
+        col.layer = 0; // off the card layers
+        Frame(10, 10);
         Assert.Equal(14, calls.Count);
+        var es = EventSystem.current.gameObject; // leaving the match disables; a new one adds the pointer provider
+        Object.Destroy(es.GetComponent<ExposedInputModule>());
+        es.AddComponent<StandaloneInputModule>();
+        SetActiveScene("Menu"); Frame(0, 0);
+        Assert.False(im.enabled);
+        SetActiveScene("Match2"); Frame(0, 0);
+        Assert.True(im.enabled && es.GetComponent<ExposedInputModule>());
     }
 
     [Fact]

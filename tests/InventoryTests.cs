@@ -57,7 +57,7 @@ public class InventoryTests : IDisposable
     }
 
     [Fact]
-    public void DecksGoToCacheAndDiskAtOnceAndToTheServerOncePerBurst()
+    public void DeckSavesFollowTheBurstDelayAndThePrefs()
     {
         var pim = Boot();
         var saved = Deck("Saved");
@@ -85,12 +85,7 @@ public class InventoryTests : IDisposable
 
         pim.DeleteDeckInInventory(a);
         Assert.False(File.Exists(DeckFile(a)) || ServerState.Current.decks.ContainsKey(a.deckID));
-    }
 
-    [Fact]
-    public void DeckPrefsTurnSavesOffUnlessForcedButDeletesStillReachDisk()
-    {
-        var pim = Boot();
         PlayerPrefs.SetInt(PlayerInventoryManager.PREFS_DECK_AUTO_SAVE_TO_DISK, 0);
         PlayerPrefs.SetInt(PlayerInventoryManager.PREFS_DECK_AUTO_SAVE_TO_SERVICE, 0);
         var d = Deck("Off");
@@ -98,7 +93,7 @@ public class InventoryTests : IDisposable
         Assert.False(File.Exists(DeckFile(d)));
         EngineHost.Step(31f); EngineHost.Step(0.1f);
         Assert.False(pim.SaveDecksToServiceAsync().Result);
-        Assert.Empty(ServerState.Current.decks);
+        Assert.Equal((4, false), (Saves("decks"), ServerState.Current.decks.ContainsKey(d.deckID)));
         pim.SaveDecksToDisk(force: true);
         Assert.True(File.Exists(DeckFile(d)));
         Assert.True(pim.SaveDecksToServiceAsync(force: true).Result);

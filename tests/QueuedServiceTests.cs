@@ -184,6 +184,13 @@ public class QueuedServiceTests
         Assert.Equal((3, 6, 7), (server.rewardsProgress[0].claimedPaidTier, server.rewardsProgress[0].claimedFreeTier, server.rewardsProgress[0].currentUnlockedTier));
         Assert.True(paid.data.success && free.data.success && tier.data.success && server.welcomeSeen && challenge.ProfileData.welcomeSeen);
         Assert.Equal((700, 150L, 6), (challenge.ProfileData.expansionChallengeTotalXP, ServerState.Current.currencies[Hard], updates));
+
+        var loaded = challenge.LoadedChallengeData;
+        Run(challenge, challenge.UpdateArchiveProfileAndChallengeData());
+        Assert.Same(loaded, challenge.LoadedChallengeData);
+        (server.currentExpansionChallengeId, ServerState.Current.configDocuments["ec2"]) = ("ec2", Newtonsoft.Json.Linq.JObject.Parse("{data:{serverId:'ec2'}}"));
+        Run(challenge, challenge.UpdateArchiveProfileAndChallengeData());
+        Assert.Equal("ec2", challenge.LoadedChallengeData.serverId);
     }
 
     [Fact]
@@ -191,9 +198,10 @@ public class QueuedServiceTests
     {
         TestScene.Reset(Expansion.Replace("Hard:500", "Hard:120"));
         var challenge = Start<ExpansionChallengeManager>(typeof(ItemSetDatabaseManager));
+        ServerState.Current.currencies[Hard] = 500;
         PurchaseChallengePassResult pass = Pass(), plus = Pass();
         Run(challenge, challenge.PurchaseChallengePass(pass, false, Buy), challenge.PurchaseChallengePass(plus, true, Buy));
-        Assert.Equal((PurchaseProExpansionResult.Status.insufficientFunds, 180L, PurchaseProExpansionResult.Status.error, 120L),
+        Assert.Equal((PurchaseProExpansionResult.Status.insufficientFunds, 180L, PurchaseProExpansionResult.Status.error, 500L),
             (pass.data.status, pass.data.missingFunds[Hard], plus.data.status, ServerState.Current.currencies[Hard]));
         Assert.False(ServerState.Current.expansionChallenge.profile.hasChallengePass || challenge.ProfileData.hasChallengePass);
     }

@@ -156,6 +156,7 @@ public class ScreenTests
         Frames(60);
         Assert.False(done);
         Set(om, ("blocker", new GameObject()));
+        nav.OpenScreen(H.Play);
         Assert.True(StepUntil(() => done));
         Assert.Same(screens[1], nav.currentScreen);
         done = false;
@@ -167,9 +168,13 @@ public class ScreenTests
     [Fact]
     public void NewsOverlayPagesAndMarksNewsRead()
     {
-        TestScene.Reset(@"{configDocuments:{'news_0.0':{news:{news_id:'n1',overflow_label_id:'news_more',overflow_banner_id:'ovf_{0}_{1}',news_pages:[
+        const string news = @"{configDocuments:{'news_0.0':{news:{news_id:'n1',overflow_label_id:'news_more',overflow_banner_id:'ovf_{0}_{1}',news_pages:[
             {headerLocId:'h1',bannerAssets:['b1_{1}'],entriesInPage:[{titleLocId:'t1',bodyLocId:'x1'},{NewsContentType:1,titleLocId:'d1',deckDefinitionIDs:['deckA']}]},
-            {headerLocId:'h2',bannerAssets:['b2'],entriesInPage:[{titleLocId:'t2',bodyLocId:'x2'}]}]}}}}");
+            {headerLocId:'h2',bannerAssets:['b2'],entriesInPage:[{titleLocId:'t2',bodyLocId:'x2'}]}]}}}}";
+        TestScene.Reset("{readNews:['n1']," + news[1..]);
+        Initialize(Add<ConfigManager>(), Add<NewsDataManager>());
+        Assert.True(NewsDataManager.IsRead);
+        TestScene.Reset(news);
         Initialize(Add<ConfigManager>(), Add<NewsDataManager>());
         Assert.Equal((2, false), (NewsDataManager.NewsConfigData.news_pages.Count, NewsDataManager.IsRead));
         (NewsOverlay overlay, MainMenuNavigation nav, NewsOverflowButton more) = (null, null, null);

@@ -63,6 +63,8 @@ public class StartupToolsTests
         Assert.Equal((MessageType.LOAD_SAVED_STATE, "a1", 7, "m"), (Sent.messageType, Sent.accountID, Sent.operationId, Sent.matchID));
         Assert.Equal(new[] { "gameStateFolder", "1" }, Sent.data);
 
+        TestSetBoardState.TriggerLoadState(Path.Combine(docs, "RainierGameStates"), "s1.json");
+        Assert.Equal((2, MessageType.LOAD_SAVED_STATE, "1"), (ServerState.Current.matchMessages.Count(m => m.Key == "g"), Sent.messageType, Sent.data[1]));
         TestSetBoardState.TriggerLoadState(docs, "none.json");
         Assert.StartsWith("File could not be found", Said);
         board.SaveGameStateForBytes("s2", 3);
@@ -92,6 +94,7 @@ public class StartupToolsTests
         SetField(loader, "scenes", scenes);
         SetField(loader, "_managerPrefabs", prefabs);
         Assert.True(StepUntil(() => logs.Contains("No More Scenes To Launch")));
+        Assert.Equal(2, loader.GetComponentsInChildren<ManagerBase>().Count(m => m.initialized));
         var steps = loader.GetComponentsInChildren<ManagerBase>().SelectMany(m => new[] { $"{m}.Initialize()", $"{m} initialized" });
         Assert.Equal(steps.Concat(new[] { "ran PerfA", "ran PerfB" }), logs.Where(l => l.Contains("nitializ") || l.StartsWith("ran")));
 

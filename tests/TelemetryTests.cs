@@ -90,18 +90,19 @@ public class TelemetryTests
     {
         using var c = new Collector();
         TelemetryComponent found = null;
-        var wrapper = Boot(c.Url, () => { PlayerPrefs.SetInt("TELEMETRY_EVENT_VERBOSITY", (int)Verbosity.Verbose); found = TestScene.Add<TelemetryComponent>(); });
+        var wrapper = Boot(c.Url, () => { PlayerPrefs.SetInt("TELEMETRY_EVENT_VERBOSITY", (int)Verbosity.Verbose); PlayerPrefs.SetInt("TELEMETRY_LOG_VERBOSITY", (int)Verbosity.Default); found = TestScene.Add<TelemetryComponent>(); });
         Assert.Null(wrapper.GetComponent<TelemetryComponent>());
         var manager = found.manager;
-        Assert.Equal((Verbosity.Verbose, Verbosity.Verbose), (manager.EventVerbosityBar, manager.LoggingVerbosityBar));
+        Assert.Equal((Verbosity.Verbose, Verbosity.Default), (manager.EventVerbosityBar, manager.LoggingVerbosityBar));
         Assert.Equal(manager.sessionId, wrapper.SessionId);
         Assert.Same(manager.DataCache, wrapper.DataCache);
 
-        wrapper.logVerbosity = Verbosity.Verbose;
-        Assert.False(PlayerPrefs.HasKey("TELEMETRY_LOG_VERBOSITY"));
+        PlayerPrefs.DeleteKey("TELEMETRY_LOG_VERBOSITY");
         wrapper.logVerbosity = Verbosity.Default;
-        Assert.Equal((int)Verbosity.Default, PlayerPrefs.GetInt("TELEMETRY_LOG_VERBOSITY", -1));
-        Assert.Equal(Verbosity.Default, manager.LoggingVerbosityBar);
+        Assert.False(PlayerPrefs.HasKey("TELEMETRY_LOG_VERBOSITY"));
+        wrapper.logVerbosity = Verbosity.Verbose;
+        Assert.Equal((int)Verbosity.Verbose, PlayerPrefs.GetInt("TELEMETRY_LOG_VERBOSITY", -1));
+        Assert.Equal(Verbosity.Verbose, manager.LoggingVerbosityBar);
 
         wrapper.Send(new CustomEvent("Ping", Data(), Verbosity.Verbose));
         wrapper.AddToQueue(new Queued("Pong", n => true, false));
@@ -170,7 +171,6 @@ public class TelemetryTests
         NetworkMatchController.gameplayType = GameplayType.KIOSK;
         NetworkMatchController.lobbyCode = "L42";
         wrapper.Send(new MatchEndEvent(false));
-        NetworkMatchController.currentMatch = null;
         var end = c.Wait(1)[0];
         Assert.Equal("/events/match-end", end.path);
         Assert.True(JToken.DeepEquals(new JObject { ["player_name"] = "gary", ["opponent_name"] = "ash", ["player_id"] = "p2", ["opponent_id"] = "p1", ["match_id"] = "m1",
@@ -184,7 +184,8 @@ public class TelemetryTests
         var inspected = c.Wait(2)[1].body["events"][0]["data"];
         Assert.Equal(("Pikachu", "cards_base", "AddCardOverlay", 2.0), ((string)inspected["card_name"], (string)inspected["asset_bundle_name"], (string)inspected["from_location"], (double)inspected["time_inspected"]));
 
-        wrapper.AddToQueue(new PerformanceHeartbeatEvent(0.25f));
+        var heartbeat = new PerformanceHeartbeatEvent(0.25f);
+        wrapper.AddToQueue(heartbeat);
         for (int i = 0; i < 3; i++) EngineHost.Step(0.1f);
         c.Wait(3);
         EngineHost.SetActiveScene("Match");
@@ -193,6 +194,8 @@ public class TelemetryTests
         Assert.Equal(new[] { (3, "Main"), (1, "Main") }, beats.Select(d => ((int)d["frame_count"], (string)d["scene"])));
         Assert.Equal(0.1, (double)beats[0]["frame_time_average"], 3);
         Assert.True((double)beats[0]["ram_allocated_mb_platform"] > 0);
+        var copy = heartbeat.GetCachableVersion();
+        Assert.True(copy is CustomEvent && copy.Name == heartbeat.Name && copy.Data.Count == 7 && copy.Data.All(p => Equals(p.Value, heartbeat.Data[p.Key])));
     }
 
     [Fact]

@@ -15,6 +15,7 @@ public static class TestScene
     {
         EngineHost.Reset();
         ServerState.Reset();
+        NetworkMatchController.currentMatch = null;
         LANNOLIX.Localization.LocalizationManager.Instance.SetStrings(new System.Collections.Generic.Dictionary<string, string>());
         if (serverJson != null)
             ServerState.LoadJson(serverJson);

@@ -1,6 +1,6 @@
 namespace LANNOLIX.Letterboxing
 {
-    // The device's native calls; a platform without a mobile network has no carrier.
+    // The device's native calls: a plain stand-in of the native plugin, which this platform lacks, so there is no carrier.
     public class SwallowNativeAPI
     {
         public interface INativeAPI

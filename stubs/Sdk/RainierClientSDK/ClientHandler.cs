@@ -10,14 +10,14 @@ namespace RainierClientSDK
         public Platform.Sdk.Client PlatformClient { get; } = new Platform.Sdk.Client();
         public string accountID { get; private set; } = "";
         public string authToken { get; internal set; }
-        public ServerState.User currentUser { get; private set; }
+        public UserData currentUser { get; private set; }
 
         public Task<string> LoginAsync(string userName, string password)
         {
             var user = ServerState.Current.users.Find(u => u.userName == userName && u.password == password);
             if (user == null) return Task.FromResult<string>(null);
             ServerState.Current.accountID = user.accountID;
-            currentUser = user;
+            currentUser = ServerState.Copy<UserData>(user);
             authToken = System.Guid.NewGuid().ToString("N");
             SyncAfterLogin();
             return Task.FromResult(authToken);

@@ -29,10 +29,11 @@ namespace RainierClientSDK
         public static void Reset()
         {
             Current = new ServerState();
+            ClientHandler.instance.Logout();
             ClientHandler.instance.SyncAfterLogin();
         }
 
-        public class User { public string userName; public string password; public string accountID; public string screen_name; public string consent_age; }
+        public class User : UserData { public string userName; public string password; public string accountID; }
         public class QuestState { public List<BaseQuestData> defined = new List<BaseQuestData>(); public List<BaseQuestData> active = new List<BaseQuestData>(); public HashSet<string> completed = new HashSet<string>(); public int slots = 2; }
         public class InboxState { public int pageSize = 10; public List<InboxMessageInfo> messages = new List<InboxMessageInfo>(); }
         public class ExpansionChallengeState

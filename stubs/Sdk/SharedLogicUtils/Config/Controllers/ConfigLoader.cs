@@ -21,8 +21,11 @@ namespace SharedLogicUtils.Config.Controllers
         public async Task<ConfigDocument> GetDocumentAsync(string docId, Action<ErrorResponse> onError)
         {
             var doc = await fetch(docId, onError);
-            if (doc != null)
-                lock (cache) cache[docId] = doc;
+            lock (cache)
+            {
+                if (doc != null) cache[docId] = doc;
+                else cache.Remove(docId);
+            }
             return doc;
         }
 
