@@ -1,6 +1,8 @@
 using UnityEngine;
 
-// Shows or hides its object, changing it only when the state differs.
+/// <summary>
+/// Shows or hides its object, changing it only when the state differs.
+/// </summary>
 public class AnimatedSetActive : MonoBehaviour
 {
     public void SetActiveState(bool isActive)

@@ -3,7 +3,9 @@ using System.Collections;
 using System.IO;
 using UnityEngine;
 
-// Loads a graphic's asset bundle from the streaming assets folder, then calls back with the bundle name or an error.
+/// <summary>
+/// Loads a graphic's asset bundle from the streaming assets folder, then calls back with the bundle name or an error.
+/// </summary>
 public class AssetBundleGraphicLoader : MonoBehaviour
 {
     [SerializeField] private Camera renderCamera;

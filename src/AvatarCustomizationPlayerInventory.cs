@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using RainierClientSDK.Inventory;
 
-// The player's owned avatar items and deck customizations, read from the inventory service cache.
+/// <summary>
+/// The player's owned avatar items and deck customizations, read from the inventory service cache.
+/// </summary>
 public class AvatarCustomizationPlayerInventory
 {
     public Dictionary<string, int> OwnedOutfitItems { get; private set; } = new Dictionary<string, int>();

@@ -8,7 +8,9 @@ using RainierClientSDK.Inventory;
 using SharedLogicUtils.DataTypes;
 using UnityEngine;
 
-// Brings the player's avatar up: its groups and default items from the server's config, the avatar from the player's outfit.
+/// <summary>
+/// Brings the player's avatar up: its groups and default items from the server's config, the avatar from the player's outfit.
+/// </summary>
 public class AvatarManager : ManagerSingleton<AvatarManager>
 {
     private const string AVATAR_GROUPS_DOC_ID = "avatar-groups_0.0";
@@ -49,7 +51,9 @@ public class AvatarManager : ManagerSingleton<AvatarManager>
         avatarRoot.transform.SetParent(transform, false);
     }
 
-    // Groups map a body slot to the item ids that fit it.
+    /// <summary>
+    /// Groups map a body slot to the item ids that fit it.
+    /// </summary>
     public IEnumerator IE_LoadAvatarGroups()
     {
         Task<Dictionary<string, List<string>>> task = ConfigManager.GetValueAsync<Dictionary<string, List<string>>>(AVATAR_GROUPS_DOC_ID, "groups", response => { });
@@ -81,7 +85,9 @@ public class AvatarManager : ManagerSingleton<AvatarManager>
         yield break;
     }
 
-    // Default items: one per group, worn where the player's outfit has none.
+    /// <summary>
+    /// Default items: one per group, worn where the player's outfit has none.
+    /// </summary>
     public IEnumerator IE_DownloadDefaultAvatarItems()
     {
         Task<Dictionary<string, string>> task = ConfigManager.GetValueAsync<Dictionary<string, string>>(AVATAR_DEFAULT_ITEMS_DOC_ID, "items", response => { });

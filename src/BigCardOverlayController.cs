@@ -1,7 +1,9 @@
 using CardDatabase.DataAccess;
 using UnityEngine;
 
-// Overlay showing one archetype's card large, stepping to adjacent archetypes of the list it was opened from.
+/// <summary>
+/// Overlay showing one archetype's card large, stepping to adjacent archetypes of the list it was opened from.
+/// </summary>
 public class BigCardOverlayController : OverlayScreenGroup
 {
     [SerializeField] protected CardBasicGraphicLoader centerCardGraphicLoader;
@@ -22,7 +24,9 @@ public class BigCardOverlayController : OverlayScreenGroup
         Activate();
     }
 
-    // Moves to the next archetype of the list; with none left the overlay closes.
+    /// <summary>
+    /// Moves to the next archetype of the list; with none left the overlay closes.
+    /// </summary>
     public void NextClicked()
     {
         ArchetypeDBCards next = adjacentProvider?.GetAdjacentArchetypeStack(selectedStack, SlideDirection.RIGHT);
@@ -31,6 +35,8 @@ public class BigCardOverlayController : OverlayScreenGroup
             Deactivate();
             return;
         }
+        // As for the first stack, the rarity choices include missing archetypes.
+        next.AddMissingArchetypes();
         SetupForNewArchetype(next, SlideDirection.RIGHT);
     }
 

@@ -1,7 +1,9 @@
 using System;
 using System.Collections;
 
-// Loads a full card image, with or without its parallel holo finish.
+/// <summary>
+/// Loads a full card image, with or without its parallel holo finish.
+/// </summary>
 public class CardBasicGraphicLoader : AssetBundleGraphicLoader
 {
     public bool IsParallelHolo { get; private set; }

@@ -4,7 +4,9 @@ using System.Linq;
 using System.Threading.Tasks;
 using CardDatabase.DataAccess;
 
-// Loads the card rows of the config documents named in cardDbConfigDocs into the client card database.
+/// <summary>
+/// Loads the card rows of the config documents named in cardDbConfigDocs into the client card database.
+/// </summary>
 public class CardDatabaseManager : ManagerSingleton<CardDatabaseManager>
 {
     private const string CARDS_KEY = "cards";
@@ -41,6 +43,6 @@ public class CardDatabaseManager : ManagerSingleton<CardDatabaseManager>
 
     public Task<IEnumerable<CardDataRow>> SelectAsync(string filter, bool includeUnowned)
     {
-        return Task.Run<IEnumerable<CardDataRow>>(() => cardDatabase.Select(filter).Where(card => includeUnowned || card.OwnedQuantity > 0).ToList());
+        return Task.FromResult<IEnumerable<CardDataRow>>(cardDatabase.Select(filter).Where(card => includeUnowned || card.OwnedQuantity > 0).ToList());
     }
 }

@@ -1,7 +1,9 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 
-// Area a dragged card stub is dropped on; it lights while a drag runs and applies the stub's drop action.
+/// <summary>
+/// Area a dragged card stub is dropped on; it lights while a drag runs and applies the stub's drop action.
+/// </summary>
 public class CardDropTarget : MonoBehaviour, IDropHandler
 {
     [SerializeField] private HUBEditDeckController deckController;

@@ -2,7 +2,9 @@ using System.Collections.Generic;
 using LANNOLIX.Telemetry;
 using UnityEngine;
 
-// Fires once the inspected card leaves the screen, with how long it was shown.
+/// <summary>
+/// Fires once the inspected card leaves the screen, with how long it was shown.
+/// </summary>
 public class CardInspectedEvent : TelemetryEvent, IQueuedTelemetryEvent
 {
     public enum FromLocation
@@ -10,7 +12,9 @@ public class CardInspectedEvent : TelemetryEvent, IQueuedTelemetryEvent
         AddCardOverlay
     }
 
-    // The newest event per renderer; an older one ends when the renderer shows another card.
+    /// <summary>
+    /// The newest event per renderer; an older one ends when the renderer shows another card.
+    /// </summary>
     private static readonly Dictionary<MeshRenderer, CardInspectedEvent> shownOn = new Dictionary<MeshRenderer, CardInspectedEvent>();
 
     private readonly MeshRenderer cardRenderer;

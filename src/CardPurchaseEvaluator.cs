@@ -1,7 +1,9 @@
 using System;
 using CardDatabase.DataAccess;
 
-// Decides whether a card can be bought with trader currency and how many copies.
+/// <summary>
+/// Decides whether a card can be bought with trader currency and how many copies.
+/// </summary>
 public class CardPurchaseEvaluator
 {
     [Flags]
@@ -22,7 +24,9 @@ public class CardPurchaseEvaluator
         this.limitProviders = limitProviders;
     }
 
-    // A card without an exchange value cannot be bought; one whose value is defined as zero is flagged uncraftable.
+    /// <summary>
+    /// A card without an exchange value cannot be bought; one whose value is defined as zero is flagged uncraftable.
+    /// </summary>
     public PurchaseDisallowedReason EvaluatePurchasability(CardDataRow card)
     {
         PurchaseDisallowedReason reasons = PurchaseDisallowedReason.NONE;
@@ -36,7 +40,9 @@ public class CardPurchaseEvaluator
         return reasons;
     }
 
-    // The lowest limit any provider knows (negative means unknown); 0 when none knows one.
+    /// <summary>
+    /// The lowest limit any provider knows (negative means unknown); 0 when none knows one.
+    /// </summary>
     public int CalculateCardPurchaseLimit(ICardDataRow card)
     {
         int limit = -1;
@@ -49,7 +55,9 @@ public class CardPurchaseEvaluator
         return Math.Max(limit, 0);
     }
 
-    // The copies of the card in the deck that the player does not own, at least one.
+    /// <summary>
+    /// The copies of the card in the deck that the player does not own, at least one.
+    /// </summary>
     public static int CalculateNumberToPurchase(ArchetypeDBCards archetypeStack, string cardID)
     {
         return Math.Max(1, -archetypeStack.RelativeDeckQuantityForSpecificCard(cardID));

@@ -2,7 +2,9 @@ using CardDatabase.DataAccess;
 using LANNOLIX.Localization;
 using UnityEngine;
 
-// Popup offering copies of one card for trader currency.
+/// <summary>
+/// Popup offering copies of one card for trader currency.
+/// </summary>
 public class CardPurchasePopupParts : MonoBehaviour
 {
     [SerializeField] private CardCountStackParts cardDisplay;

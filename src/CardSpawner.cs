@@ -1,6 +1,8 @@
 using UnityEngine;
 
-// Makes the card objects of a screen from its card prefab.
+/// <summary>
+/// Makes the card objects of a screen from its card prefab.
+/// </summary>
 public class CardSpawner : MonoBehaviour
 {
 }

@@ -1,6 +1,8 @@
 using UnityEngine;
 
-// The global message bar.
+/// <summary>
+/// The global message bar.
+/// </summary>
 public class CentralMessageBar : MonoBehaviour
 {
 }

@@ -1,6 +1,8 @@
 using UnityEngine;
 
-// Blocks clicks behind popups.
+/// <summary>
+/// Blocks clicks behind popups.
+/// </summary>
 public class ClickBlocker : MonoBehaviour
 {
 }

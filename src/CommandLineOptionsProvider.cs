@@ -3,7 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using SharedSDKUtils;
 
-// Debug options given on the command line: a custom deck, forced matchmaking and a saved board state to start.
+/// <summary>
+/// Debug options given on the command line: a custom deck, forced matchmaking and a saved board state to start.
+/// </summary>
 public class CommandLineOptionsProvider : ManagerSingleton<CommandLineOptionsProvider>
 {
     public DeckInfo CustomDeck { get; private set; }
@@ -12,7 +14,9 @@ public class CommandLineOptionsProvider : ManagerSingleton<CommandLineOptionsPro
 
     public bool StartSavedState { get; private set; }
 
-    // The inventory adds the custom deck at its init, replacing the valid standard decks of its name, so the deck rules load first.
+    /// <summary>
+    /// The inventory adds the custom deck at its init, replacing the valid standard decks of its name, so the deck rules load first.
+    /// </summary>
     public override List<Type> Dependencies => new List<Type> { typeof(DeckValidationManager) };
 
     protected override IEnumerator Initialize()
@@ -21,7 +25,9 @@ public class CommandLineOptionsProvider : ManagerSingleton<CommandLineOptionsPro
         yield break;
     }
 
-    // -customDeck <comma list of card ids> [-customDeckName <name>] [-forceMatchmaking] [-startSavedState]
+    /// <summary>
+    /// -customDeck &lt;comma list of card ids&gt; [-customDeckName &lt;name&gt;] [-forceMatchmaking] [-startSavedState]
+    /// </summary>
     public void ReadOptions(string[] args)
     {
         string deckName = "Custom Deck";

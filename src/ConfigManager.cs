@@ -8,7 +8,9 @@ using SharedLogicUtils.Config.Controllers;
 using SharedLogicUtils.Config.Models;
 using SharedLogicUtils.DataTypes;
 
-// The game's door to the config service: documents by id or by name and version, and the JSON values of their keys.
+/// <summary>
+/// The game's door to the config service: documents by id or by name and version, and the JSON values of their keys.
+/// </summary>
 public class ConfigManager : ManagerSingleton<ConfigManager>
 {
     public enum ConfigDocumentType
@@ -25,13 +27,17 @@ public class ConfigManager : ManagerSingleton<ConfigManager>
         return _servicesConfigLoader;
     }
 
-    // A missing document or key calls onError and gives the type's default.
+    /// <summary>
+    /// A missing document or key calls onError and gives the type's default.
+    /// </summary>
     public static Task<T> GetValueAsync<T>(string docId, string key, Action<ErrorResponse> onError)
     {
         return _servicesConfigLoader.GetValueAsync<T>(docId, key, onError);
     }
 
-    // A missing document calls onError and faults the task.
+    /// <summary>
+    /// A missing document calls onError and faults the task.
+    /// </summary>
     public static async Task<ConfigDocument> GetDocumentAsync(string name, string version, Action<ErrorResponse> onError)
     {
         string docId = ConfigUtils.GetDocumentID(name, version);
@@ -39,7 +45,9 @@ public class ConfigManager : ManagerSingleton<ConfigManager>
             ?? throw new KeyNotFoundException($"Config document {docId} not found");
     }
 
-    // A missing document or key calls onError and faults the task.
+    /// <summary>
+    /// A missing document or key calls onError and faults the task.
+    /// </summary>
     public static async Task<T> GetDataFromConfigAsync<T>(string docId, string key, Action<ErrorResponse> onError)
     {
         ConfigDocument document = await _servicesConfigLoader.GetDocumentAsync(docId, onError);
@@ -52,7 +60,9 @@ public class ConfigManager : ManagerSingleton<ConfigManager>
         return JsonConvert.DeserializeObject<T>(configKey.contentString);
     }
 
-    // The document of a type is named after it ("set_manifest" reads "set-manifest"); an empty version reads 0.0.
+    /// <summary>
+    /// The document of a type is named after it ("set_manifest" reads "set-manifest"); an empty version reads 0.0.
+    /// </summary>
     public static Task<T> GetDataFromConfigAsync<T>(ConfigDocumentType documentType, string key, string version)
     {
         string name = documentType.ToString().Replace('_', '-');

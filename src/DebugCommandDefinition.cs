@@ -2,7 +2,9 @@ using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
 
-// A command of the debug layover; its parameters are checked against their constraints before it runs.
+/// <summary>
+/// A command of the debug layover; its parameters are checked against their constraints before it runs.
+/// </summary>
 public abstract class DebugCommandDefinition
 {
     public enum ResultCode

@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-// Holds every debug command of the game by name; the game's commands register themselves.
+/// <summary>
+/// Holds every debug command of the game by name; the game's commands register themselves.
+/// </summary>
 public class DebugCommandRegistry
 {
     private readonly Dictionary<string, DebugCommandDefinition> _commands = new Dictionary<string, DebugCommandDefinition>();

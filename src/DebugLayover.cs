@@ -1,6 +1,8 @@
 using UnityEngine;
 
-// The debug overlay; its EasyDebug screen shows the debug items.
+/// <summary>
+/// The debug overlay; its EasyDebug screen shows the debug items.
+/// </summary>
 public class DebugLayover : MonoSingleton<DebugLayover>
 {
     [SerializeField] private EasyDebugScreen easyDebug;

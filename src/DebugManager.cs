@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-// Home of the debug tools: the log console, the manager mode dropdowns and the debug command registries.
+/// <summary>
+/// Home of the debug tools: the log console, the manager mode dropdowns and the debug command registries.
+/// </summary>
 public class DebugManager : ManagerSingleton<DebugManager>
 {
     public struct LogEntry
@@ -38,7 +40,9 @@ public class DebugManager : ManagerSingleton<DebugManager>
         AddManagerModeDebugDropdown<ManagerMode.Option>(manager);
     }
 
-    // Lists the modes a manager can run in under its id in the debug layover.
+    /// <summary>
+    /// Lists the modes a manager can run in under its id in the debug layover.
+    /// </summary>
     public void AddManagerModeDebugDropdown<TMode>(ManagerBase manager) where TMode : Enum
     {
         managerModeDropdowns[manager.managerId] = Enum.GetNames(typeof(TMode));

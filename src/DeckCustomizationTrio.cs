@@ -1,7 +1,9 @@
 using SharedSDKUtils;
 using UnityEngine;
 
-// Shows a deck's box, sleeve and coin.
+/// <summary>
+/// Shows a deck's box, sleeve and coin.
+/// </summary>
 public class DeckCustomizationTrio : MonoBehaviour
 {
     [SerializeField] private AssetBundleGraphicLoader deckBoxLoader;

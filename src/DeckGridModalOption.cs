@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using LANNOLIX.Localization;
+using RainierClientSDK.Inventory;
 using UnityEngine;
 
 public class DeckGridModalOption : ModalDrawerOption
@@ -20,8 +21,35 @@ public class DeckGridModalOption : ModalDrawerOption
 
     [SerializeField] private LocText title;
 
+    /// <summary>
+    /// Label spawned under the option once per deck of the grid.
+    /// </summary>
+    [SerializeField] private LocText deckNamePrefab;
+
+    private readonly List<LocText> deckNames = new List<LocText>();
+
     protected override void Populate(ModalOptionSetupData data)
     {
-        title.SetTextByID(((DeckGridOptionSetupData)data).TitleLocId);
+        var deckGrid = (DeckGridOptionSetupData)data;
+        title.SetTextByID(deckGrid.TitleLocId);
+        foreach (string deckDefinitionId in deckGrid.DeckDefinitionIds)
+        {
+            LocText deckName = Instantiate(deckNamePrefab, transform);
+            deckName.SetTextByID(InventoryService.deckDefinitions.TryGetValue(deckDefinitionId, out var deck) ? deck.deckName : deckDefinitionId);
+            deckNames.Add(deckName);
+        }
+    }
+
+    /// <summary>
+    /// Removes the deck labels, so a pooled option does not keep the last page's decks.
+    /// </summary>
+    public override void Cleanup()
+    {
+        foreach (LocText deckName in deckNames)
+        {
+            Destroy(deckName.gameObject);
+        }
+        deckNames.Clear();
+        base.Cleanup();
     }
 }

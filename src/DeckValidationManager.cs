@@ -7,7 +7,9 @@ using MatchLogic;
 using SharedSDKUtils;
 using SharedSDKUtils.DeckValidation;
 
-// Deck rules per format, through the deck validation controller of the manager's mode.
+/// <summary>
+/// Deck rules per format, through the deck validation controller of the manager's mode.
+/// </summary>
 public class DeckValidationManager : ManagerSingleton<DeckValidationManager>
 {
     private IDeckValidationController _deckValidationController;
@@ -16,7 +18,9 @@ public class DeckValidationManager : ManagerSingleton<DeckValidationManager>
 
     public override List<Type> Dependencies => new List<Type> { typeof(ConfigManager), typeof(DebugManager), typeof(CardDatabaseManager), typeof(NetworkManager) };
 
-    // The controller exists from Awake, so a deck checked before the rules load is simply not valid yet.
+    /// <summary>
+    /// The controller exists from Awake, so a deck checked before the rules load is simply not valid yet.
+    /// </summary>
     protected override void Awake()
     {
         base.Awake();

@@ -2,7 +2,9 @@ using System.Collections;
 using System.Collections.Generic;
 using LANNOLIX.Dust;
 
-// Dust limits per card from the server's dust tables; the controller dusts the owned surplus at init.
+/// <summary>
+/// Dust limits per card from the server's dust tables; the controller dusts the owned surplus at init.
+/// </summary>
 public class DustManager : ManagerSingleton<DustManager>
 {
     private IDustController _dustController;

@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// The debug layover's screen: a tree of directories holding debug items.
+/// <summary>
+/// The debug layover's screen: a tree of directories holding debug items.
+/// </summary>
 public class EasyDebugScreen : MonoBehaviour
 {
     public abstract class Item

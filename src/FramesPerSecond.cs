@@ -1,6 +1,8 @@
 using UnityEngine;
 
-// Counts frames over time for the perf tests.
+/// <summary>
+/// Counts frames over time for the perf tests.
+/// </summary>
 public class FramesPerSecond : MonoBehaviour
 {
     public int frameCount { get; private set; }

@@ -3,7 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-// The start of the game: brings every manager of the scene up in the order their Dependencies give.
+/// <summary>
+/// The start of the game: brings every manager of the scene up in the order their Dependencies give.
+/// </summary>
 public class GameManager : MonoSingleton<GameManager>
 {
     public bool finishedLoading { get; private set; }
@@ -50,7 +52,9 @@ public class GameManager : MonoSingleton<GameManager>
         _logHandler?.ResetLogHandler();
     }
 
-    // Keeps the first error code raised while loading; loading stops waiting once one is set.
+    /// <summary>
+    /// Keeps the first error code raised while loading; loading stops waiting once one is set.
+    /// </summary>
     public void HasLoadError(string errorCode)
     {
         if (loadErrorCode == null)

@@ -3,7 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
-// The game settings the server publishes (poll intervals and the like), read once at start.
+/// <summary>
+/// The game settings the server publishes (poll intervals and the like), read once at start.
+/// </summary>
 public class GameSettingsEndpoint : ManagerSingleton<GameSettingsEndpoint>
 {
     private const string GAME_SETTINGS_DOC_ID = "game-settings_0.0";

@@ -3,7 +3,9 @@ using SharedSDKUtils;
 using UnityEngine;
 using UnityEngine.UI;
 
-// The deck editor screen: the working deck, its deck panel, the collection drawer and the big card overlay.
+/// <summary>
+/// The deck editor screen: the working deck, its deck panel, the collection drawer and the big card overlay.
+/// </summary>
 public class HUBEditDeckController : MonoBehaviour
 {
     public static bool IsEditorDragging;
@@ -46,7 +48,9 @@ public class HUBEditDeckController : MonoBehaviour
         UpdateEditDeckUIAfterChange(newCardToSelect: "", saveModifications: true);
     }
 
-    // Redraws the deck panel; a save also revalidates the deck and puts it into the inventory.
+    /// <summary>
+    /// Redraws the deck panel; a save also revalidates the deck and puts it into the inventory.
+    /// </summary>
     public void UpdateEditDeckUIAfterChange(string newCardToSelect, bool saveModifications)
     {
         deckPanel.Refresh(WorkingDeck, newCardToSelect);

@@ -1,6 +1,8 @@
 using UnityEngine;
 
-// One screen of the main menu hub.
+/// <summary>
+/// One screen of the main menu hub.
+/// </summary>
 public class HUBScreenController : MonoBehaviour
 {
     public enum ScreenToReopen

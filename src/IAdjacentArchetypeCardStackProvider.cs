@@ -1,12 +1,16 @@
 using System.Collections.Generic;
 using CardDatabase.DataAccess;
 
-// A list of archetype stacks the big card overlay can step through.
+/// <summary>
+/// A list of archetype stacks the big card overlay can step through.
+/// </summary>
 public interface IAdjacentArchetypeCardStackProvider
 {
     ArchetypeDBCards GetAdjacentArchetypeStack(ArchetypeDBCards current, SlideDirection direction);
 
-    // The stack next to current in stacks, wrapping at the ends; null for an empty list.
+    /// <summary>
+    /// The stack next to current in stacks, wrapping at the ends; null for an empty list.
+    /// </summary>
     static ArchetypeDBCards GetAdjacent(List<ArchetypeDBCards> stacks, ArchetypeDBCards current, SlideDirection direction)
     {
         if (stacks.Count == 0) return null;

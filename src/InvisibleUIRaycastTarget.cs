@@ -1,6 +1,8 @@
 using UnityEngine.UI;
 
-// A UI graphic that draws nothing and only catches raycasts.
+/// <summary>
+/// A UI graphic that draws nothing and only catches raycasts.
+/// </summary>
 public class InvisibleUIRaycastTarget : Graphic
 {
 }

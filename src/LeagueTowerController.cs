@@ -2,7 +2,9 @@ using System;
 using System.Globalization;
 using UnityEngine;
 
-// The league tower of the hub; it knows when the current season ends.
+/// <summary>
+/// The league tower of the hub; it knows when the current season ends.
+/// </summary>
 public class LeagueTowerController : MonoBehaviour
 {
     [SerializeField] private string seasonEndUtc;

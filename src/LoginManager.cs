@@ -4,7 +4,9 @@ using LANNOLIX.PTCS;
 using RainierClientSDK;
 using UnityEngine;
 
-// Signs the player in to the game server and holds the logged-in user.
+/// <summary>
+/// Signs the player in to the game server and holds the logged-in user.
+/// </summary>
 public class LoginManager : ManagerSingleton<LoginManager>
 {
     public class LoginData
@@ -13,7 +15,9 @@ public class LoginManager : ManagerSingleton<LoginManager>
         public UserData UserData;
     }
 
-    // Skips login (and the consent flow) entirely.
+    /// <summary>
+    /// Skips login (and the consent flow) entirely.
+    /// </summary>
     public bool skip;
 
     [SerializeField] private string userName;
@@ -42,7 +46,9 @@ public class LoginManager : ManagerSingleton<LoginManager>
         loginData = null;
     }
 
-    // The confirmed logout also ends the sign-in session.
+    /// <summary>
+    /// The confirmed logout also ends the sign-in session.
+    /// </summary>
     public void ConfirmLogout()
     {
         LogOut();

@@ -1,6 +1,8 @@
 using UnityEngine;
 
-// The main menu hub: its navigation, top bar and the controllers of its screens.
+/// <summary>
+/// The main menu hub: its navigation, top bar and the controllers of its screens.
+/// </summary>
 public class MainMenuController : MonoBehaviour
 {
     public MainMenuNavigation navigation;

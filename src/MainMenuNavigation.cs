@@ -2,7 +2,9 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-// Moves between the hub screens, one transition at a time.
+/// <summary>
+/// Moves between the hub screens, one transition at a time.
+/// </summary>
 public class MainMenuNavigation : MonoBehaviour
 {
     [SerializeField] private List<HUBScreenController> screens = new List<HUBScreenController>();

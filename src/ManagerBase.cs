@@ -31,7 +31,9 @@ public abstract class ManagerBase : MonoBehaviour
         yield break;
     }
 
-    // Waits for every dependency found in the scene to finish its Initialize, then runs this one's.
+    /// <summary>
+    /// Waits for every dependency found in the scene to finish its Initialize, then runs this one's.
+    /// </summary>
     public IEnumerator InitializeManager()
     {
         if (_initializing || initialized)

@@ -3,7 +3,9 @@ using System.Linq;
 using CardDatabase.DataAccess;
 using UnityEngine;
 
-// The deck being edited, one archetype stack per archetype in the deck, in archetype order.
+/// <summary>
+/// The deck being edited, one archetype stack per archetype in the deck, in archetype order.
+/// </summary>
 public class ModifiedDeckPanel : MonoBehaviour, IAdjacentArchetypeCardStackProvider
 {
     private readonly List<ArchetypeDBCards> deckStacks = new List<ArchetypeDBCards>();

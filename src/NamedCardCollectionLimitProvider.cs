@@ -1,7 +1,9 @@
 using System;
 using CardDatabase.DataAccess;
 
-// The most copies of one named card a deck of the current format may hold (-1 for an unknown format).
+/// <summary>
+/// The most copies of one named card a deck of the current format may hold (-1 for an unknown format).
+/// </summary>
 public class NamedCardCollectionLimitProvider : ICardCollectionLimitProvider
 {
     private readonly Func<string> getCurrentFormat;

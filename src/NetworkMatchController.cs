@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using MatchLogic;
 
-// State of the match this client is in.
+/// <summary>
+/// State of the match this client is in.
+/// </summary>
 public static class NetworkMatchController
 {
     public class PlayerInfo

@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 
-// Keeps the match operations played so far so a board state can be saved some moves back.
+/// <summary>
+/// Keeps the match operations played so far so a board state can be saved some moves back.
+/// </summary>
 public class OperationSaver
 {
     public class SavedOperation

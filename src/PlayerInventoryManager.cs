@@ -66,14 +66,21 @@ public class PlayerInventoryManager : ManagerSingleton<PlayerInventoryManager>
     /// </summary>
     public ICardDBOwnedQuantityUpdater DBOwnedQuantityUpdater { get; internal set; }
         
-    protected override IEnumerator Initialize()
+    /// <summary>
+    /// The controllers exist from Awake, so a deck save asked for by a manager that initializes earlier reaches them.
+    /// </summary>
+    protected override void Awake()
     {
+        base.Awake();
         // Initialize Controllers
         _outfitInventoryController = OutfitInventoryControllerFactory.Create(this);
         _cardInventoryController = CardInventoryControllerFactory.Create(this);
         _deckInventoryController = DeckInventoryControllerFactory.Create(this);
         _currencyInventoryController = CurrencyInventoryControllerFactory.Create(this);
+    }
 
+    protected override IEnumerator Initialize()
+    {
         if (DebugManager.instance)
         {
             DebugManager.instance.AddManagerModeDebugDropdown(this);

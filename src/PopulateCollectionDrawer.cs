@@ -2,7 +2,9 @@ using System.Collections.Generic;
 using System.Linq;
 using CardDatabase.DataAccess;
 
-// The deck editor's collection: one archetype stack per archetype of the card database, in sort order.
+/// <summary>
+/// The deck editor's collection: one archetype stack per archetype of the card database, in sort order.
+/// </summary>
 public class PopulateCollectionDrawer : MonoSingleton<PopulateCollectionDrawer>, IAdjacentArchetypeCardStackProvider
 {
     public enum SortOption

@@ -1,6 +1,8 @@
 using UnityEngine;
 
-// The button of the global popup.
+/// <summary>
+/// The button of the global popup.
+/// </summary>
 public class PopupButtonController : MonoBehaviour
 {
 }

@@ -5,7 +5,9 @@ using UnityEngine;
 
 public static class ProfileServiceManager
 {
-    // Runs a profile request at most once per gate period and never twice at the same time.
+    /// <summary>
+    /// Runs a profile request at most once per gate period and never twice at the same time.
+    /// </summary>
     public class TimeGatedRequest
     {
         public enum ResultCode

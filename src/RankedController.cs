@@ -1,7 +1,9 @@
 using MatchLogic;
 using UnityEngine;
 
-// The ranked play screen.
+/// <summary>
+/// The ranked play screen.
+/// </summary>
 public class RankedController : MonoBehaviour
 {
     public bool searchingForMatch { get; private set; }

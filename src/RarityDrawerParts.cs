@@ -4,7 +4,9 @@ using CardDatabase.DataAccess;
 using UnityEngine;
 using UnityEngine.UI;
 
-// One option per rarity of the open archetype, with its deck and owned counts; a click selects it.
+/// <summary>
+/// One option per rarity of the open archetype, with its deck and owned counts; a click selects it.
+/// </summary>
 public class RarityDrawerParts : MonoBehaviour
 {
     [SerializeField] private CardCountStackParts rarityOptionPrefab;

@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 
-// A message from the server shown in the generic modal drawer: a title and its entries.
+/// <summary>
+/// A message from the server shown in the generic modal drawer: a title and its entries.
+/// </summary>
 public class ServerModalMessage
 {
     public string title;

@@ -2,7 +2,9 @@ using System.Collections.Generic;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
-// A shop page: the fields of its pageData key and the collections it lists by keyName.
+/// <summary>
+/// A shop page: the fields of its pageData key and the collections it lists by keyName.
+/// </summary>
 public abstract class ShopPageData
 {
     public string typeKey;

@@ -4,7 +4,9 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using Newtonsoft.Json.Linq;
 
-// Reads the shop pages manifest; a page entry without a config name is left out.
+/// <summary>
+/// Reads the shop pages manifest; a page entry without a config name is left out.
+/// </summary>
 public class ShopPageManifestSerialization : CustomCreationConverter<ShopPagesManifestData>
 {
     public override ShopPagesManifestData Create(Type objectType) => new ShopPagesManifestData();

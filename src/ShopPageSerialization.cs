@@ -3,7 +3,9 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using Newtonsoft.Json.Linq;
 
-// Reads a page JSON into T: the pageData fields, then each collection pageData names by keyName.
+/// <summary>
+/// Reads a page JSON into T: the pageData fields, then each collection pageData names by keyName.
+/// </summary>
 public class ShopPageSerialization<T> : CustomCreationConverter<T> where T : ShopPageData, new()
 {
     private const string PageDataKey = "pageData";

@@ -2,7 +2,9 @@ using System.Collections.Generic;
 using RainierClientSDK.Inventory;
 using UnityEngine;
 
-// The shop screen; it shows the cards the player owns.
+/// <summary>
+/// The shop screen; it shows the cards the player owns.
+/// </summary>
 public class ShopScreenController : MonoBehaviour
 {
     public Dictionary<string, int> cardCollection { get; private set; } = new Dictionary<string, int>();

@@ -12,7 +12,9 @@ public static class TaskExtensions
         }
     }
 
-    // Logs a finished task's fault once instead of rethrowing it.
+    /// <summary>
+    /// Logs a finished task's fault once instead of rethrowing it.
+    /// </summary>
     public static void IgnoreExceptionsFromTask(this Task task, string taskName)
     {
         if (task.IsFaulted)

@@ -26,6 +26,9 @@ public class BootTests
                 Assert.True(upAt[game.managers.Find(m => m.GetType() == dependency)] < upAt[manager], $"{dependency.Name} before {manager.GetType().Name}");
         Assert.Equal("Ash", LoginManager.instance.loginData.UserData.screen_name);
         Assert.Equal("Leaf Starter", LANNOLIX.Localization.LocalizationManager.Instance.GetString("starter_leaf"));
+        // The deck named after its definition reaches the server under its localized name, in the one save at boot.
+        Assert.Equal("Leaf Starter", RainierClientSDK.ServerState.Current.decks["deck-1"].deckName);
+        Assert.Equal(1, RainierClientSDK.ServerState.Current.collectionSaves["decks"]);
         Debug.LogException(new System.Exception("after loading"));
         Assert.Null(game.loadErrorCode);
 

@@ -83,7 +83,7 @@ public class ConfigDataTests
             "'dust-table_0.1':{'tables':[{'filter':'ArchetypeID = 1','dustValue':10,'maxCards':4},{'filter':'1 = 1','dustValue':50,'maxCards':2}]}," +
             "'dust-value-type_0.0':{'item':{'item':'trade'}}}}");
         var dust = TestScene.Add<DustManager>();
-        TestScene.Initialize(TestScene.Add<ConfigManager>(), TestScene.Add<CardDatabaseManager>(), TestScene.Add<PlayerInventoryManager>(), dust);
+        TestScene.Initialize(TestScene.Add<ConfigManager>(), TestScene.Add<CardDatabaseManager>(), TestScene.Add<CommandLineOptionsProvider>(), TestScene.Add<PlayerInventoryManager>(), dust);
         var server = ServerState.Current;
         Assert.True(EngineHost.StepUntil(() => server.cards["c2"] == 2, 500));
 
@@ -93,7 +93,7 @@ public class ConfigDataTests
         Assert.Equal(4, CardDatabaseManager.instance.TryGetCardFromDatabase("c1").OwnedQuantity);
     }
 
-    static DeckInfo Deck(int first) => new DeckInfo { deckID = "d1", cards = Enumerable.Range(0, 15).ToDictionary(i => "c" + i, i => i == 0 ? first : 4) };
+    static DeckInfo Deck(int first) => new DeckInfo { deckID = "d1", deckName = "Mine", cards = Enumerable.Range(0, 15).ToDictionary(i => "c" + i, i => i == 0 ? first : 4) };
 
     [Fact]
     public void DeckRulesOwnershipFormatsAndActiveDeck()
@@ -105,7 +105,7 @@ public class ConfigDataTests
             "'rules-std_0.0':{'rules':{'format':'Standard','validCardsForFormatQuery':\"Formats LIKE '%STANDARD%'\"," +
             "'deckRules':[{'ruleLocID':'size_rule','count':60},{'ruleLocID':'card_count_rule','count':4}]}}}}");
         var decks = TestScene.Add<DeckValidationManager>();
-        TestScene.Initialize(TestScene.Add<ConfigManager>(), TestScene.Add<CardDatabaseManager>(), TestScene.Add<PlayerInventoryManager>(), decks);
+        TestScene.Initialize(TestScene.Add<ConfigManager>(), TestScene.Add<CardDatabaseManager>(), TestScene.Add<CommandLineOptionsProvider>(), TestScene.Add<PlayerInventoryManager>(), decks);
         var bad = Deck(4);
         bad.cards["c15"] = 1;
 

@@ -52,10 +52,11 @@ public class ConsentFlowTests
         ManagerBase[] managers = null;
         EngineHost.Build(() =>
         {
-            Add<GameVersionInfo>("Version").activeServerEnv.envName = env;
+            var version = Add<GameVersionInfo>("Version");
+            if (env != null) version.activeServerEnv.envName = env;
             var login = Add<LoginManager>();
             Wire(login, ("userName", "u"), ("password", "p"), ("skip", skip));
-            managers = new ManagerBase[] { Add<ConfigManager>(), Add<CardDatabaseManager>(), login, Add<NetworkManager>(), Add<PlayerInventoryManager>() };
+            managers = new ManagerBase[] { Add<ConfigManager>(), Add<CardDatabaseManager>(), login, Add<NetworkManager>(), Add<CommandLineOptionsProvider>(), Add<PlayerInventoryManager>() };
             Add<RainierManager>();
             Add<OverlayManager>();
             var hub = Add<MainMenuController>();
@@ -181,7 +182,7 @@ public class ConsentFlowTests
     [Fact]
     public void MigrationFailure()
     {
-        foreach (var (env, pref, hidden) in new[] { ("live", -1, false), ("studio-qa", -1, true), ("live", 1, true), ("LOCAL", 0, false) })
+        foreach (var (env, pref, hidden) in new[] { ("live", -1, false), (null, -1, true), ("live", 1, true), ("LOCAL", 0, false) })
         {
             var s = Boot(null, env, false, pref < 0 ? new[] { AtMigration } : new[] { AtMigration, ("STARTUP_IGNORE_MIGRATE_ERRORS_" + env, pref) });
             Server.migration.status = MS.Completed;

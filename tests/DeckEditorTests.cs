@@ -17,13 +17,14 @@ using Loc = AddCardOverlayManager.CardLocation;
 public class DeckEditorTests
 {
     const string Seed = """
-        {"accountID":"t9","cards":{"a1":2,"b1":1,"s1":3},"exchangeValues":{"a1":10,"a2":20,"b1":0},
+        {"accountID":"t9","cards":{"a1":2,"b1":1,"b2":1,"s1":3},"exchangeValues":{"a1":10,"a2":20,"b1":0},
         "decks":{"d":{"deckID":"d","deckName":"Mine","cards":{"a1":1,"a2":3,"b1":1}}},
-        "compendiums":{"card-compendium":{"a1":"g1","b1":"g2","s1":"g3"},"avatar-compendium_0.0":{},"deck-customization-compendium_0.0":{}},
+        "compendiums":{"card-compendium":{"a1":"g1","b1":"g2","b2":"g4","s1":"g3"},"avatar-compendium_0.0":{},"deck-customization-compendium_0.0":{}},
         "configDocuments":{"card-database_0.0":{"cards":[{"CardID":"a1","EnglishCardName":"Alpha","ArchetypeID":1,"Rarity":"Common","Formats":1},
         {"CardID":"a2","EnglishCardName":"Alpha","ArchetypeID":1,"Rarity":"Rare","Formats":1,"IsParallelHolo":true},
         {"CardID":"a3","EnglishCardName":"Alpha","ArchetypeID":1,"Rarity":"Rare","Formats":2},
         {"CardID":"b1","EnglishCardName":"Beta","ArchetypeID":2,"Rarity":"Promo","Formats":1},
+        {"CardID":"b2","EnglishCardName":"Beta","ArchetypeID":2,"Rarity":"Promo","Formats":1},
         {"CardID":"s1","EnglishCardName":"Gamma","ArchetypeID":3,"Rarity":"Common","Formats":9}]},
         "dust-table_0.1":{"tables":[{"filter":"Rarity = 'Common'","maxCards":3},{"filter":"Rarity = 'Rare'","maxCards":2}]},
         "dust-value-type_0.0":{"item":{"item":"Trade"}},"deck-rules-manifest_0.0":{"manifest":{"Standard":["rules"]}},
@@ -134,12 +135,14 @@ public class DeckEditorTests
         overlay.RemoveClicked();
         Assert.Equal(new Dictionary<string, int> { ["b1"] = 1 }, editor.WorkingDeck.Deck.cards);
         Assert.Equal("1/4", Of(inDeck));
+        Assert.Equal(new[] { "b1", "b2" }, rarities.RarityOptions.Select(o => o.StoredCard.CardID)); // the owned rarity missing from the deck too
+        rarities.RarityOptions[0].GetComponent<Button>().onClick.Invoke();
         Assert.True(uncraftable.activeSelf && !buy.activeSelf && !popup.gameObject.activeSelf);
         Assert.True(EngineHost.StepUntil(() => ServerState.Current.decks["d"].cards.Count == 1, 100, 1f));
 
         overlay.CloseAddCardOverlay();
         EngineHost.Step();
-        Assert.Equal(new[] { "a1", "a2", "a3", "a2", "a1", "b1" }, shown);
+        Assert.Equal(new[] { "a1", "a2", "a3", "a2", "a1", "b2", "b1" }, shown);
     }
 
     [Fact]

@@ -20,7 +20,7 @@ using Xunit;
 public class QueuedServiceTests
 {
     const ActionGroupType Buy = ActionGroupType.ExpansionChallenge_Purchase;
-    const string Done = "questGoalConditions:[{goalAmount:1,trackedAmountTotal:1}]";
+    const string Done = "questGoalConditions:[{questGoalAction:'WinGame',goalAmount:1,trackedAmountTotal:1}]";
     const string Expansion = "{currencies:{Hard:500},expansionChallenge:{archive:['ec0'],passCost:{Hard:300},tierCost:{Hard:50},profile:{currentExpansionChallengeId:'ec1'," +
         "expansionChallengeTotalXP:600,rewardsProgress:[{challengeId:'ec1',currentUnlockedTier:6,claimedFreeTier:5,claimedPaidTier:2}]}},configDocuments:{" +
         "ec1:{data:{serverId:'ec1',expansionPassItemId:'pass',expansionPassPlusItemId:'nope',expansionTiers:[{},{},{},{freeTierRewardIds:['f'],paidTierRewardIds:['p']}," +
@@ -53,7 +53,7 @@ public class QueuedServiceTests
     public void QuestManagerRunsQueuedCallsInOrderAgainstTheQuestService()
     {
         TestScene.Reset($"{{currencies:{{Hard:5}},quests:{{defined:[{{questName:'A',{Done}}},{{questName:'B'}},{{questName:'C'}},{{questName:'D'}}]," +
-            $"active:[{{questEntryId:'a',questName:'A',{Done}}},{{questEntryId:'b',questName:'B',questGoalConditions:[{{goalAmount:2}}]}}]}}}}");
+            $"active:[{{questEntryId:'a',questName:'A',{Done}}},{{questEntryId:'b',questName:'B',questGoalConditions:[{{questGoalAction:'PlayGame',goalAmount:2}}]}}]}}}}");
         var quests = Start<QuestManager>(typeof(DebugManager));
         int updates = 0;
         quests.OnQuestsUpdated += () => updates++;

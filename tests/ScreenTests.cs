@@ -168,8 +168,8 @@ public class ScreenTests
     [Fact]
     public void NewsOverlayPagesAndMarksNewsRead()
     {
-        const string news = @"{configDocuments:{'news_0.0':{news:{news_id:'n1',overflow_label_id:'news_more',overflow_banner_id:'ovf_{0}_{1}',news_pages:[
-            {headerLocId:'h1',bannerAssets:['b1_{1}'],entriesInPage:[{titleLocId:'t1',bodyLocId:'x1'},{NewsContentType:1,titleLocId:'d1',deckDefinitionIDs:['deckA']}]},
+        const string news = @"{deckDefinitions:{deckA:{deckID:'deckA',deckName:'Leaf Deck'}},configDocuments:{'news_0.0':{news:{news_id:'n1',overflow_label_id:'news_more',overflow_banner_id:'ovf_{0}_{1}',news_pages:[
+            {headerLocId:'h1',bannerAssets:['b1_{1}'],entriesInPage:[{titleLocId:'t1',bodyLocId:'x1'},{NewsContentType:1,titleLocId:'d1',deckDefinitionIDs:['deckA','deckB']}]},
             {headerLocId:'h2',bannerAssets:['b2'],entriesInPage:[{titleLocId:'t2',bodyLocId:'x2'}]}]}}}}";
         TestScene.Reset("{readNews:['n1']," + news[1..]);
         Initialize(Add<ConfigManager>(), Add<NewsDataManager>());
@@ -183,8 +183,10 @@ public class ScreenTests
             Add<RainierManager>();
             nav = Menu(out _);
             var page = Make<NewsPage>(overlay = Add<NewsOverlay>());
+            var deckGrid = Opt<DeckGridModalOption>("title");
+            Set(deckGrid, ("deckNamePrefab", CreatePrefab("deck").AddComponent<TextMeshProUGUI>().gameObject.AddComponent<LocText>()));
             Set(page, ("pageContentParent", Make<RectTransform>(page)), ("newsOptionPrefabs", Map((M.TitleBody, Opt<TitleBodyModalOption>("title", "body")),
-                (M.DeckGrid, Opt<DeckGridModalOption>("title")), (M.Divider, Opt<ModalDrawerOption>()))));
+                (M.DeckGrid, deckGrid), (M.Divider, Opt<ModalDrawerOption>()))));
             Set(overlay, ("newsPage", page), ("bannerArtImageLoader", Make<ThumbnailAssetBundleLoader>(overlay)), ("headerLoc", Label(overlay, "header")),
                 ("prevButton", Btn(overlay)), ("nextButton", Btn(overlay)), ("closeButton", Btn(overlay)), ("pipParent", Make<ToggleGroup>(overlay)),
                 ("pipPrefab", CreatePrefab("pip").AddComponent<Toggle>()));
@@ -207,7 +209,7 @@ public class ScreenTests
                 + "|" + string.Concat(overlay.GetComponentsInChildren<Button>(true).Select(b => b.gameObject.activeSelf ? 1 : 0))
                 + "|" + string.Concat(overlay.GetComponentsInChildren<Toggle>().Select(t => t.isOn ? 1 : 0));
         }
-        const string page1 = "h1|b1_landscape|Tt1x1,M,Dd1|010|10", page2 = "h2|b2|Tt2x2|101|01";
+        const string page1 = "h1|b1_landscape|Tt1x1,M,Dd1Leaf DeckdeckB|010|10", page2 = "h2|b2|Tt2x2|101|01";
         Assert.Equal(page1, Page());
         overlay.NextClicked(); overlay.NextClicked();
         Assert.Equal(page2, Page());

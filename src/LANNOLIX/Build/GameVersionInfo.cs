@@ -2,7 +2,9 @@ using System;
 
 namespace LANNOLIX.Build
 {
-    // The server environment this build talks to.
+    /// <summary>
+    /// The server environment this build talks to.
+    /// </summary>
     public class GameVersionInfo : MonoSingleton<GameVersionInfo>
     {
         [Serializable]
@@ -11,6 +13,6 @@ namespace LANNOLIX.Build
             public string envName;
         }
 
-        public ServerEnv activeServerEnv = new ServerEnv { envName = "local" };
+        public ServerEnv activeServerEnv = new ServerEnv { envName = "LOCAL" };
     }
 }

@@ -4,7 +4,9 @@ using UnityEngine;
 
 namespace LANNOLIX.Coroutines
 {
-    // Runs coroutines for objects that are not MonoBehaviours or must outlive their caller.
+    /// <summary>
+    /// Runs coroutines for objects that are not MonoBehaviours or must outlive their caller.
+    /// </summary>
     public class AnywhereCoroutine : MonoBehaviour
     {
         private static AnywhereCoroutine _instance;
@@ -26,7 +28,9 @@ namespace LANNOLIX.Coroutines
             }
         }
 
-        // Coroutines started here survive StopAllCoroutines on the managed runner.
+        /// <summary>
+        /// Coroutines started here survive StopAllCoroutines on the managed runner.
+        /// </summary>
         public MonoBehaviour unmanaged { get; private set; }
 
         public ICoroutineCommand Run(Func<IEnumerator> routine)

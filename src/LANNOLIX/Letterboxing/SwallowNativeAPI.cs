@@ -1,6 +1,8 @@
 namespace LANNOLIX.Letterboxing
 {
-    // The device's native calls: a plain stand-in of the native plugin, which this platform lacks, so there is no carrier.
+    /// <summary>
+    /// The device's native calls: a plain stand-in of the native plugin, which this platform lacks, so there is no carrier.
+    /// </summary>
     public class SwallowNativeAPI
     {
         public interface INativeAPI

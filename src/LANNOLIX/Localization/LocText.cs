@@ -3,7 +3,9 @@ using UnityEngine;
 
 namespace LANNOLIX.Localization
 {
-    // Shows the localized string of a resource id on the TMP text of its GameObject.
+    /// <summary>
+    /// Shows the localized string of a resource id on the TMP text of its GameObject.
+    /// </summary>
     public class LocText : MonoBehaviour
     {
         public const string Blank = "global_blank";

@@ -2,7 +2,9 @@ using System.Collections.Generic;
 
 namespace LANNOLIX.Localization
 {
-    // The localized strings of the current language by id; an id without a string reads as itself.
+    /// <summary>
+    /// The localized strings of the current language by id; an id without a string reads as itself.
+    /// </summary>
     public class LocalizationManager
     {
         public static LocalizationManager Instance { get; } = new LocalizationManager();

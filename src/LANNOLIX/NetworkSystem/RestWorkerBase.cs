@@ -7,7 +7,9 @@ using System.Threading.Tasks;
 
 namespace LANNOLIX.NetworkSystem
 {
-    // One REST request, run as a coroutine; afterwards it holds the answer.
+    /// <summary>
+    /// One REST request, run as a coroutine; afterwards it holds the answer.
+    /// </summary>
     public class RestWorkerBase
     {
         private static readonly HttpClient client = new HttpClient();

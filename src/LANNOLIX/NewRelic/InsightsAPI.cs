@@ -11,7 +11,9 @@ using UnityEngine;
 
 namespace LANNOLIX.NewRelic
 {
-    // Posts events to the insights collector at uri, authorised by the insert key.
+    /// <summary>
+    /// Posts events to the insights collector at uri, authorised by the insert key.
+    /// </summary>
     public class InsightsAPI : IDisposable
     {
         private readonly string key;
@@ -30,7 +32,9 @@ namespace LANNOLIX.NewRelic
             AnywhereCoroutine.Instance.unmanaged.StartCoroutine(PostYield(evt, onComplete, postOptions));
         }
 
-        // Priority 2 events are sent ahead of priority 1 ones.
+        /// <summary>
+        /// Priority 2 events are sent ahead of priority 1 ones.
+        /// </summary>
         public void AddToPostQueue(IInsightsEvent evt, int priority = 1)
         {
             postQueue.Add(new KeyValuePair<int, IInsightsEvent>(priority, evt));

@@ -4,7 +4,9 @@ namespace LANNOLIX.NewRelic
 {
     public class InsightsEvent : IInsightsEvent
     {
-        // Refreshed by NewRelicManager from the native API.
+        /// <summary>
+        /// Refreshed by NewRelicManager from the native API.
+        /// </summary>
         public static string CARRIER_NAME;
 
         public string eventType { get; }

@@ -1,6 +1,8 @@
 namespace LANNOLIX.NewRelic
 {
-    // Default adds the app's version and platform to an event before it is posted.
+    /// <summary>
+    /// Default adds the app's version and platform to an event before it is posted.
+    /// </summary>
     public enum PostOptions
     {
         None,

@@ -4,7 +4,9 @@ using UnityEngine;
 
 namespace LANNOLIX.PTCS
 {
-    // The sign-in page: signs the account in and keeps its access token.
+    /// <summary>
+    /// The sign-in page: signs the account in and keeps its access token.
+    /// </summary>
     public class LoginWebView : MonoBehaviour
     {
         [SerializeField] private string userName;

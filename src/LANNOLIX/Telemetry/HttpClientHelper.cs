@@ -7,7 +7,9 @@ namespace LANNOLIX.Telemetry
     {
         public static HttpClient client { get; private set; } = new HttpClient();
 
-        // A HttpClient's base address is fixed after its first request, so a new address gets a new client.
+        /// <summary>
+        /// A HttpClient's base address is fixed after its first request, so a new address gets a new client.
+        /// </summary>
         public static void SetBaseAddress(string address)
         {
             var uri = new Uri(address.EndsWith("/") ? address : address + "/");

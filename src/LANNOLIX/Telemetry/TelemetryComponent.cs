@@ -4,14 +4,18 @@ namespace LANNOLIX.Telemetry
 {
     public class TelemetryComponent : MonoBehaviour
     {
-        // Game settings that point the collector; with no address set, events go to Endpoint_Void.
+        /// <summary>
+        /// Game settings that point the collector; with no address set, events go to Endpoint_Void.
+        /// </summary>
         public const string URL_SETTING = "telemetry_url";
         public const string ENVIRONMENT_SETTING = "telemetry_environment";
         public const string GAME_BUCKET_SETTING = "telemetry_game_bucket";
 
         private TelemetryManager _manager;
 
-        // Built on first use, once GameSettingsEndpoint has loaded the settings.
+        /// <summary>
+        /// Built on first use, once GameSettingsEndpoint has loaded the settings.
+        /// </summary>
         public TelemetryManager manager
         {
             get

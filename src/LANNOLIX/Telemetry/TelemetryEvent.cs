@@ -8,7 +8,9 @@ namespace LANNOLIX.Telemetry
         public IDictionary<string, object> Data { get; } = new Dictionary<string, object>();
         public Verbosity EventPriorityLevel { get; protected set; } = Verbosity.Default;
 
-        // Queued events whose Data keeps changing override this to send a snapshot.
+        /// <summary>
+        /// Queued events whose Data keeps changing override this to send a snapshot.
+        /// </summary>
         public virtual TelemetryEvent GetCachableVersion()
         {
             return this;

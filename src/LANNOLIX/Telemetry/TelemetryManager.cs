@@ -63,7 +63,9 @@ namespace LANNOLIX.Telemetry
             queue.Add(queuedEvent);
         }
 
-        // Called once per frame by the TelemetryComponent.
+        /// <summary>
+        /// Called once per frame by the TelemetryComponent.
+        /// </summary>
         public void Update()
         {
             foreach (var queuedEvent in queue.ToArray())

@@ -1,6 +1,8 @@
 namespace LANNOLIX.Telemetry
 {
-    // Lower values are more important; a level passes a bar when it is not above it.
+    /// <summary>
+    /// Lower values are more important; a level passes a bar when it is not above it.
+    /// </summary>
     public enum Verbosity
     {
         Default,

@@ -2,7 +2,9 @@ using System;
 
 namespace LANNOLIX.Collections.Reorderable
 {
-    // Shows a list as a reorderable list under a header in the inspector.
+    /// <summary>
+    /// Shows a list as a reorderable list under a header in the inspector.
+    /// </summary>
     [AttributeUsage(AttributeTargets.Field)]
     public class ReorderableAttribute : Attribute
     {

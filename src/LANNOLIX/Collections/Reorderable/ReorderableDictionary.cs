@@ -3,7 +3,9 @@ using System.Collections.Generic;
 
 namespace LANNOLIX.Collections.Reorderable
 {
-    // A dictionary kept as an ordered, serializable list of key/value pairs.
+    /// <summary>
+    /// A dictionary kept as an ordered, serializable list of key/value pairs.
+    /// </summary>
     [Serializable]
     public abstract class ReorderableDictionary<TKey, TValue, TKvp> where TKvp : ReorderableDictionary<TKey, TValue, TKvp>.BKvp, new()
     {
@@ -16,7 +18,9 @@ namespace LANNOLIX.Collections.Reorderable
 
         public List<TKvp> list = new List<TKvp>();
 
-        // Gives the key a pair moves to when its key is already taken.
+        /// <summary>
+        /// Gives the key a pair moves to when its key is already taken.
+        /// </summary>
         public abstract TKey GetUniqueKey(TKey duplicateKey);
 
         public void Add(TKey key, TValue value)

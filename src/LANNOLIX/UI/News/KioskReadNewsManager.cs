@@ -5,7 +5,9 @@ using SharedLogicUtils.DataTypes;
 
 namespace LANNOLIX.UI.News
 {
-  // Kiosk mode keeps no read state: nothing is ever read and marking is dropped.
+  /// <summary>
+  /// Kiosk mode keeps no read state: nothing is ever read and marking is dropped.
+  /// </summary>
   public class KioskReadNewsManager : IReadNewsData
   {
     public Task<IReadOnlyCollection<string>> GetReadNewsAsync(Action<ErrorResponse> onError)

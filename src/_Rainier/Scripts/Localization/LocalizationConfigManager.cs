@@ -7,7 +7,9 @@ using UnityEngine;
 
 namespace _Rainier.Scripts.Localization
 {
-    // Loads the strings of the player's language from the localization config document into the LocalizationManager.
+    /// <summary>
+    /// Loads the strings of the player's language from the localization config document into the LocalizationManager.
+    /// </summary>
     public class LocalizationConfigManager : ManagerSingleton<LocalizationConfigManager>
     {
         private const string LOCALIZATION_DOC_ID = "localization_0.0";

@@ -4,7 +4,9 @@ using UnityEngine;
 
 namespace _Rainier._Core.Scripts.Utils
 {
-    // Runs a task without awaiting it and logs a fault with the names of the task and its caller.
+    /// <summary>
+    /// Runs a task without awaiting it and logs a fault with the names of the task and its caller.
+    /// </summary>
     public static class AsyncWrapper
     {
         public static async Task WrapperAsync(this Task task, string taskName, string callerName)
