@@ -41,8 +41,8 @@ public class CardDatabaseManager : ManagerSingleton<CardDatabaseManager>
         return cardDatabase?.GetCard(cardID);
     }
 
-    public Task<IEnumerable<CardDataRow>> SelectAsync(string filter, bool includeUnowned)
+    public async Task<IEnumerable<CardDataRow>> SelectAsync(string filter, bool includeUnowned)
     {
-        return Task.FromResult<IEnumerable<CardDataRow>>(cardDatabase.Select(filter).Where(card => includeUnowned || card.OwnedQuantity > 0).ToList());
+        return cardDatabase.Select(filter).Where(card => includeUnowned || card.OwnedQuantity > 0).ToList();
     }
 }

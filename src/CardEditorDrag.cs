@@ -97,8 +97,8 @@ public class CardEditorDrag : MonoBehaviour, IDragHandler, IBeginDragHandler, IE
     }
 
     /// <summary>
-    /// Polls each frame until the left button is released while a dragged copy exists, then ends in
-    /// ForceRemoveCard, which waits one frame first.
+    /// Polls each frame until the left button is released; if a dragged copy exists then, it ends
+    /// in ForceRemoveCard, which waits one frame first.
     /// </summary>
     private IEnumerator DestroyDraggedOnMouseUp()
     {
@@ -111,6 +111,12 @@ public class CardEditorDrag : MonoBehaviour, IDragHandler, IBeginDragHandler, IE
                     forceRemoveCardCommand.Stop();
                 }
                 forceRemoveCardCommand = AnywhereCoroutine.Instance.Run(ForceRemoveCard);
+                destroyOnMouseUpCommand = null;
+                yield break;
+            }
+            else if (GetMouseButtonUp(0))
+            {
+                // Released with no dragged copy: there is nothing to remove, so the watch ends.
                 destroyOnMouseUpCommand = null;
                 yield break;
             }
@@ -220,8 +226,12 @@ public class CardEditorDrag : MonoBehaviour, IDragHandler, IBeginDragHandler, IE
 
             cardRoot.transform.SetParent(dragContainer);
 
-            // Disable InvisibleUIRaycastTarget component.
-            cardRoot.GetComponent<InvisibleUIRaycastTarget>().enabled = false;
+            // Disable InvisibleUIRaycastTarget component, where the copy has one.
+            InvisibleUIRaycastTarget raycastTarget = cardRoot.GetComponent<InvisibleUIRaycastTarget>();
+            if (raycastTarget != null)
+            {
+                raycastTarget.enabled = false;
+            }
 
             RectTransform stubRect = GetComponent<RectTransform>();
 

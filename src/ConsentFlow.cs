@@ -483,10 +483,14 @@ public class ConsentFlow : MonoBehaviour, IOverlayBlurProvider {
     }
   }
 
-  private void OnMigrationSuccess(Platform.Sdk.Client sdk, Platform.Sdk.Models.Migration.TCGOMigrationResponse response) {
+  private async void OnMigrationSuccess(Platform.Sdk.Client sdk, Platform.Sdk.Models.Migration.TCGOMigrationResponse response) {
     LogMigrationSuccess(response);
 
-    ProcessMigrationResponse();
+    try {
+      await ProcessMigrationResponse();
+    } catch (Exception) {
+      ShowMigrateFailedMessage(ignoreMigrateErrors);
+    }
   }
 
   private void OnCloseMigrationDonePopup() {
@@ -724,7 +728,10 @@ public class ConsentFlow : MonoBehaviour, IOverlayBlurProvider {
   private IEnumerator SetConsentInfo() {
     var setCurrentConsent = RainierClientSDK.source.Consent.Consent.SetConsentAsync(consentData, Error);
     yield return setCurrentConsent.AsIEnumerator();
-    if (setCurrentConsent.IsFaulted) {
+    // A failed send stores the Terms step, so the next start derives the step from the server's
+    // contracts and asks again for what it lacks.
+    if (!setCurrentConsent.IsCompletedSuccessfully || !setCurrentConsent.Result) {
+      SetUserConsentStepPrefs(ConsentStep.Terms);
     }
   }
 

@@ -42,8 +42,9 @@ public class DefaultExpansionChallengeController : IExpansionChallengeController
     }
 
     /// <summary>
-    /// Refreshes archive and profile, then reloads challenge data only when the current challenge
-    /// id changed. On the first run the previous id is "", so any non-empty id triggers a load.
+    /// Refreshes archive and profile, then reloads challenge data when the current challenge id
+    /// changed or no challenge data is loaded, as after a failed load. On the first run the
+    /// previous id is "", so any non-empty id triggers a load.
     /// </summary>
     public IEnumerator UpdateArchiveProfileAndChallengeData()
     {
@@ -52,7 +53,7 @@ public class DefaultExpansionChallengeController : IExpansionChallengeController
         yield return GetUpdatedArchiveAndProfileData();
 
         // If the config changed get the loaded challenge data
-        if (ProfileData != null && !previousExpansionChallengeId.Equals(ProfileData.currentExpansionChallengeId))
+        if (ProfileData != null && (LoadedChallengeData == null || previousExpansionChallengeId != ProfileData.currentExpansionChallengeId))
             yield return GetCurrentExpansionChallengeData();
     }
 
@@ -144,7 +145,7 @@ public class DefaultExpansionChallengeController : IExpansionChallengeController
 
         // A failed or unsuccessful response leaves the cached profile as it was and does not raise
         // OnUpdateProfile.
-        if (!task.IsFaulted && task.Result != null && task.Result.success)
+        if (task.IsCompletedSuccessfully && task.Result != null && task.Result.success)
         {
             ProfileData = task.Result.profileData;
             OnUpdateProfile?.Invoke();
@@ -163,7 +164,7 @@ public class DefaultExpansionChallengeController : IExpansionChallengeController
         while (!task.IsCompleted)
             yield return null;
 
-        if (!task.IsFaulted && task.Result != null)
+        if (task.IsCompletedSuccessfully && task.Result != null)
         {
             if (task.Result.success)
             {
@@ -234,7 +235,7 @@ public class DefaultExpansionChallengeController : IExpansionChallengeController
         while (!currencyTask.IsCompleted)
             yield return null;
 
-        if (!task.IsFaulted)
+        if (task.IsCompletedSuccessfully && task.Result != null)
         {
             if (task.Result.success)
             {
@@ -260,7 +261,7 @@ public class DefaultExpansionChallengeController : IExpansionChallengeController
         while (!task.IsCompleted)
             yield return null;
 
-        if (!task.IsFaulted)
+        if (task.IsCompletedSuccessfully && task.Result != null)
         {
             if (task.Result.success)
             {
@@ -296,7 +297,7 @@ public class DefaultExpansionChallengeController : IExpansionChallengeController
         while (!currencyTask.IsCompleted)
             yield return null;
 
-        if (!task.IsFaulted)
+        if (task.IsCompletedSuccessfully && task.Result != null)
         {
             if (task.Result.success)
             { 
@@ -337,7 +338,7 @@ public class DefaultExpansionChallengeController : IExpansionChallengeController
         while (!task.IsCompleted)
             yield return null;
 
-        if (!task.IsFaulted)
+        if (task.IsCompletedSuccessfully)
         {
             // Result is filled even when success is false, so callers can read the server's reply.
             if (result != null)

@@ -156,9 +156,9 @@ public class DefaultShopDataController : IShopDataController
         wholePageJson.Add(PageDataConfigKey, pageData);
 
         // Each collection entry names another key in the same document by its keyName; that key's
-        // JSON is copied in under its own name so the page converter can find it. This expects
-        // pageData to have a "collections" array.
-        foreach(var collectionToLoad in pageData[CollectionsConfigKey].ToArray())
+        // JSON is copied in under its own name so the page converter can find it. A pageData
+        // without a "collections" array, such as a redemption page's, copies none.
+        foreach(var collectionToLoad in pageData[CollectionsConfigKey]?.ToArray() ?? new JToken[0])
         {
             string collectionKey = collectionToLoad.Value<string>(KeyNameConfigKey);
                 

@@ -8,6 +8,8 @@ public class Endpoint_Void : IEndpoint
     public Task SendEvent(string eventName, IDictionary<string, object> data)
     {
         Action createVoidTask = () => { return; };
-        return new Task(createVoidTask);
+        Task voidTask = new Task(createVoidTask);
+        voidTask.RunSynchronously();
+        return voidTask;
     }
 }

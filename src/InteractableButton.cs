@@ -19,8 +19,8 @@ public abstract class InteractableButton : MonoBehaviour, IInteractable
     public ClickState clickOn;
 
     /// <summary>
-    /// clickStartedOnButton is set in OnDown and never reset here, so after the first press any
-    /// later enter makes the button eligible again.
+    /// clickStartedOnButton is set in OnDown and reset in OnUp, so only a press that began on this
+    /// button can make it eligible again on enter.
     /// </summary>
     private bool clickStartedOnButton;    // keeps track if the click began on the button of interest, most effective for OnDownUp
     private bool eligibleForClick;        // if all is true, then do an OnClick()
@@ -59,6 +59,8 @@ public abstract class InteractableButton : MonoBehaviour, IInteractable
         {
             OnClick();
         }
+        clickStartedOnButton = false;
+        eligibleForClick = false;
     }
 
     public void OnDrag(TouchInfo info)

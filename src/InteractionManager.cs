@@ -490,7 +490,6 @@ public class InteractionManager : ManagerSingleton<InteractionManager>
                     if (currentInteraction != null && currentInteraction.interactable == interactable)
                     {
                         currentInteraction.SetInteractedWith(true);
-                        currentInteraction.pointerOverObject = true;
 
                         float screenPosDist = Vector2.Distance(currentInteraction.lastTouchPosScreen, cur.screenPosition);
                         // Moves of 1 pixel or less do not update the stored position, so tiny
@@ -502,8 +501,8 @@ public class InteractionManager : ManagerSingleton<InteractionManager>
 
                         if (isFirstLeftClick) currentInteraction.interactable.OnDown(new TouchInfo(cur.screenPosition, this, false));
                         if (isFirstRightClick) currentInteraction.interactable.OnDown(new TouchInfo(cur.screenPosition, this, true));
-                        // Always false, because pointerOverObject was set to true a few lines
-                        // above.
+                        // False once ProcessMisses saw the pointer leave, so coming back sends
+                        // OnEnter again.
                         if(!currentInteraction.pointerOverObject)
                         {
                             currentInteraction.lastTouchPosScreen = cur.screenPosition;

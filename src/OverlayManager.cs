@@ -12,9 +12,12 @@ public class OverlayManager : ManagerSingleton<OverlayManager>
 
     public OverlayScreenGroup currentOverlay => openOverlays.Count > 0 ? openOverlays[openOverlays.Count - 1] : null;
 
+    /// <summary>
+    /// True while the blocker is shown, that is while an overlay is open.
+    /// </summary>
     public bool HasBlocker()
     {
-        return blocker;
+        return blocker && blocker.activeSelf;
     }
 
     public void OpenOverlay(OverlayScreenGroup overlay)

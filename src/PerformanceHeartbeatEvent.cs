@@ -57,6 +57,7 @@ public class PerformanceHeartbeatEvent : TelemetryEvent, IQueuedTelemetryEvent
             Debug.Assert(System.Environment.OSVersion.Platform != PlatformID.MacOSX);
             System.Diagnostics.Process process = System.Diagnostics.Process.GetCurrentProcess();
             Data["ram_allocated_mb_platform"] = process.WorkingSet64 / 1048576.0f;
+            process.Dispose();
             Data["scene"] = previousFrameScene;
 
             previousFrameScene = sceneName;

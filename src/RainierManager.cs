@@ -34,9 +34,8 @@ public class RainierManager : ManagerSingleton<RainierManager>
     public ModalDrawerBuilder genericModalPopup { get; private set;}
     public ModalDrawerBuilder GetModalBuilderForOrientation(ScreenOrientation orientation)
     {
-        // Only LandscapeLeft gets the popup; every other orientation, including LandscapeRight and
-        // portrait, gets the drawer.
-        return orientation != ScreenOrientation.LandscapeLeft
+        // Both landscape orientations get the popup; every other orientation gets the drawer.
+        return orientation != ScreenOrientation.LandscapeLeft && orientation != ScreenOrientation.LandscapeRight
             ? genericModalDrawer
             : genericModalPopup;
     }
@@ -268,8 +267,8 @@ public class RainierManager : ManagerSingleton<RainierManager>
                 yield return null;
             }
 
-            //Wait for blockers to open up so we don't have a z-order issue when navigating
-            while (!OverlayManager.instance.HasBlocker())
+            //Wait for blockers to clear so we don't have a z-order issue when navigating
+            while (OverlayManager.instance.HasBlocker())
             {
                 yield return null;
             }

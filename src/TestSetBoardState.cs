@@ -256,6 +256,7 @@ public class TestSetBoardState : ManagerSingleton<TestSetBoardState>
             {
                 stateJson = fileRequest.downloadHandler.text;
             }
+            fileRequest.Dispose();
         }
     }
 
@@ -271,6 +272,7 @@ public class TestSetBoardState : ManagerSingleton<TestSetBoardState>
         {
             attachmentInfo = JObject.Parse(attachFilesRequest.downloadHandler.text);
         }
+        attachFilesRequest.Dispose();
     }
     #endregion
 }

@@ -27,12 +27,12 @@ public class ConfigDataTests
         Assert.True(sets.TryGetItemSet("D", out var set));
         Assert.Equal("d", set.id);
 
-        TestScene.Reset(ItemSetSeed("a"));
+        // A missing document adds no sets; the others are still published.
+        TestScene.Reset(ItemSetSeed("a").Replace("item-set-database-avatar_0.0", "unused"));
         sets = TestScene.Add<ItemSetDatabaseManager>();
         var host = TestScene.Add<ConfigManager>();
         TestScene.Initialize(host, sets);
-        Assert.Null(sets.ItemSets);
-        Assert.False(sets.TryGetItemSet("a", out _));
+        Assert.Equal(new[] { "a", "c" }, sets.ItemSets.Keys.OrderBy(k => k));
 
         int runs = 0;
         var pending = new TaskCompletionSource<bool>();
@@ -57,15 +57,16 @@ public class ConfigDataTests
     public void ShopLoadsLivePagesOfKnownTypesInManifestOrder()
     {
         TestScene.Reset("{'configDocuments':{'shop-pages-manifest_0.0':{'manifest':{'livePages':[" +
-            "{'configName':'p1','configVersion':'0.0'},{'configName':'p2','configVersion':'0.0'},{'configName':'gone','configVersion':'0.0'},{'configName':'p3','configVersion':'0.0'}]}}," +
+            "{'configName':'p1','configVersion':'0.0'},{'configName':'p2','configVersion':'0.0'},{'configName':'gone','configVersion':'0.0'},{'configName':'p4','configVersion':'0.0'},{'configName':'p3','configVersion':'0.0'}]}}," +
             "'p1_0.0':{'pageData':{'typeKey':'featured','collections':[{'keyName':'hero'},{'keyName':'absent'}]},'hero':{'item':'h'}}," +
-            "'p2_0.0':{'pageData':{'typeKey':'raffle','collections':[]}}," +
+            "'p2_0.0':{'pageData':{'typeKey':'raffle','collections':[]}},'p4_0.0':{'pageData':{'typeKey':'redemption'}}," +
             "'p3_0.0':{'pageData':{'typeKey':'bundles','collections':[]}}}}");
         var shop = TestScene.Add<ShopDataManager>();
         TestScene.Initialize(TestScene.Add<ConfigManager>(), shop);
 
         Assert.Collection(shop.LiveShopPages,
             p => Assert.Equal("h", (string)Assert.Single(Assert.IsType<ShopPageFeaturedData>(p).collections).Value["item"]),
+            p => Assert.IsType<ShopPageCodeRedemptionData>(p),
             p => Assert.IsType<ShopPageBundlesData>(p));
 
         TestScene.Reset();
@@ -80,7 +81,7 @@ public class ConfigDataTests
         TestScene.Reset("{'cards':{'c1':6,'c2':3},'dust':{'c1':{'dustValue':10,'maxCards':4},'c2':{'dustValue':50,'maxCards':2}}," +
             "'compendiums':{'card-compendium':{'c1':'g1','c2':'g2'},'avatar-compendium_0.0':{},'deck-customization-compendium_0.0':{}}," +
             "'configDocuments':{'card-database_0.0':{'cards':[{'CardID':'c1','ArchetypeID':1},{'CardID':'c2'}]}," +
-            "'dust-table_0.1':{'tables':[{'filter':'ArchetypeID = 1','dustValue':10,'maxCards':4},{'filter':'1 = 1','dustValue':50,'maxCards':2}]}," +
+            "'dust-table_0.1':{'tables':[{'filter':'NoSuchColumn = 1','maxCards':0},{'filter':'ArchetypeID = 1','dustValue':10,'maxCards':4},{'filter':'1 = 1','dustValue':50,'maxCards':2}]}," +
             "'dust-value-type_0.0':{'item':{'item':'trade'}}}}");
         var dust = TestScene.Add<DustManager>();
         TestScene.Initialize(TestScene.Add<ConfigManager>(), TestScene.Add<CardDatabaseManager>(), TestScene.Add<CommandLineOptionsProvider>(), TestScene.Add<PlayerInventoryManager>(), dust);

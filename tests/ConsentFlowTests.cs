@@ -195,6 +195,14 @@ public class ConsentFlowTests
             s.buttons[1].onClick.Invoke();
             Assert.True(LoginManager.instance.loginData == null && ClientHandler.instance.currentUser == null);
         }
+
+        // The migration succeeds but the inventory refresh after it throws (a hub without a shop screen).
+        var f = Build(null, AtMigration);
+        RainierManager.instance._mainMenuController.shopScreenController = null;
+        f.flow.SelectMigrationConfirmation();
+        f.buttons[1].onClick.Invoke();
+        Assert.True(EngineHost.StepUntil(() => f.Popup != null));
+        Assert.Equal("startup_tcgomigrate_migrationfailed_header", f.Popup);
     }
 
     [Fact]

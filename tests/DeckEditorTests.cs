@@ -219,6 +219,15 @@ public class DeckEditorTests
         EngineHost.Step();
         Assert.True(!glow.activeSelf && Dragging(2));
 
+        // A stub without a raycast target still drags.
+        Object.Destroy(stub.GetComponent<InvisibleUIRaycastTarget>());
+        Mouse(300, 300, true);
+        drag.OnBeginDrag(new PointerEventData(EventSystem.current) { pressPosition = new Vector2(100, 100) });
+        Assert.True(glow.activeSelf && Dragging(3));
+        Mouse(300, 300, false);
+        EngineHost.Step();
+        Assert.True(!glow.activeSelf && Dragging(2));
+
         drag.SetupClonedDrag(true, drawer.CollectionStacks[2]);
         drag.OnBeginDrag(new PointerEventData(EventSystem.current));
         Assert.True(!HUBEditDeckController.IsEditorDragging && scroll.enabled && canvas.childCount == 2);

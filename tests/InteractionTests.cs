@@ -36,6 +36,12 @@ public class InteractionTests
         StepUntil(() => false, n);
     }
 
+    public class Clicker : InteractableButton
+    {
+        public int clicks;
+        public override void OnClick() => clicks++;
+    }
+
     static Touch T(float x, TouchPhase p) => new Touch { position = new Vector2(x, 0), phase = p };
 
     [Fact]
@@ -101,6 +107,29 @@ public class InteractionTests
         Assert.False(im.enabled);
         SetActiveScene("Match2"); Frame(0, 0);
         Assert.True(im.enabled && es.GetComponent<ExposedInputModule>());
+    }
+
+    [Fact]
+    public void DownUpButtonClicksOnlyForAPressThatBeganOnIt()
+    {
+        Reset();
+        Clicker button = null;
+        Build(() =>
+        {
+            var cam = Add<Camera>();
+            Add<EventSystem>().gameObject.AddComponent<ExposedInputModule>();
+            SetField(Add<InteractionManager>(), "targetCamera", cam);
+            var img = new GameObject("button", typeof(RectTransform));
+            img.transform.SetParent(Add<Canvas>().transform);
+            img.AddComponent<Image>();
+            button = img.AddComponent<Clicker>();
+            button.clickOn = InteractableButton.ClickState.OnDownUp;
+        });
+        SetActiveScene("Match");
+        Frame(0, 0); Frame(0, 0, left: true); Frame(0, 0); // pressed and released on the button
+        Assert.Equal(1, button.clicks);
+        Frame(500, 500); Frame(500, 500, left: true); Frame(0, 0, left: true); Frame(0, 0); // pressed elsewhere, released on it
+        Assert.Equal(1, button.clicks);
     }
 
     [Fact]

@@ -2,6 +2,9 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
 using MatchLogic;
 using Platform.Sdk.Models.Inbox;
 using RainierClientSDK;
@@ -124,7 +127,7 @@ public class QueuedServiceTests
 
         ServerState.Current.inbox.messages.Add(new InboxMessageInfo { messageId = "m4", sentOn = 4 });
         Run(inbox, inbox.UpdateCachedMessages());
-        Assert.True(EngineHost.StepUntil(() => inbox.GetCachedInboxResponses()[0].inboxData[0].messageId == "m4", 10));
+        Assert.Equal("m4", inbox.GetCachedInboxResponses()[0].inboxData[0].messageId);
 
         inbox.RemoveCacheUpdateListener(listener);
         int before = calls.Count;
@@ -191,6 +194,50 @@ public class QueuedServiceTests
         (server.currentExpansionChallengeId, ServerState.Current.configDocuments["ec2"]) = ("ec2", Newtonsoft.Json.Linq.JObject.Parse("{data:{serverId:'ec2'}}"));
         Run(challenge, challenge.UpdateArchiveProfileAndChallengeData());
         Assert.Equal("ec2", challenge.LoadedChallengeData.serverId);
+
+        // A challenge whose config fails to load is loaded on a later refresh; a profile without a challenge refreshes too.
+        server.currentExpansionChallengeId = "ec3";
+        Run(challenge, challenge.UpdateArchiveProfileAndChallengeData());
+        Assert.Null(challenge.LoadedChallengeData);
+        ServerState.Current.configDocuments["ec3"] = Newtonsoft.Json.Linq.JObject.Parse("{data:{serverId:'ec3'}}");
+        Run(challenge, challenge.UpdateArchiveProfileAndChallengeData());
+        Assert.Equal("ec3", challenge.LoadedChallengeData.serverId);
+        server.currentExpansionChallengeId = null;
+        Run(challenge, challenge.UpdateArchiveProfileAndChallengeData(), challenge.UpdateArchiveProfileAndChallengeData());
+    }
+
+    // A service whose every call ends with no result, or cancelled.
+    public class EmptyService : DispatchProxy
+    {
+        public bool cancel;
+        protected override object Invoke(MethodInfo m, object[] a)
+        {
+            var type = m.ReturnType.GetGenericArguments()[0];
+            return cancel
+                ? typeof(Task).GetMethods().First(f => f.Name == nameof(Task.FromCanceled) && f.IsGenericMethod).MakeGenericMethod(type).Invoke(null, new object[] { new CancellationToken(true) })
+                : typeof(Task).GetMethod(nameof(Task.FromResult)).MakeGenericMethod(type).Invoke(null, new object[] { null });
+        }
+    }
+
+    [Fact]
+    public void ChallengeRequestsGoOnAfterAServiceCallWithNoResult()
+    {
+        TestScene.Reset(Expansion);
+        var challenge = Start<ExpansionChallengeManager>(typeof(ItemSetDatabaseManager));
+        var profile = challenge.ProfileData;
+        var service = DispatchProxy.Create<IExpansionChallenge, EmptyService>();
+        EngineHost.SetField(typeof(ExpansionChallengeManager).GetField("_expansionChallengeController", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(challenge), "_expansionChallenge", service);
+        foreach (var cancel in new[] { false, true })
+        {
+            ((EmptyService)(object)service).cancel = cancel;
+            PurchaseChallengePassResult pass = Pass();
+            RedeemTierRewardResult redeem = new RedeemTierRewardResult();
+            PurchaseTierResult tier = new PurchaseTierResult();
+            Run(challenge, challenge.PurchaseChallengePass(pass, false, Buy), challenge.RedeemTierRewards(3, TierRewardType.Free, redeem),
+                challenge.PurchaseTier(7, Buy, tier), challenge.GetProfileData());
+            Assert.True(redeem.data == null && tier.data == null && !challenge.ProfileData.hasChallengePass);
+            Assert.Same(profile, challenge.ProfileData);
+        }
     }
 
     [Fact]

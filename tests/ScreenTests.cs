@@ -105,7 +105,8 @@ public class ScreenTests
         Assert.Equal(("err_title", "err_body", "global_ok", false), (Text(popup.Drawer), Text(popup.ActiveOptions.Single()), Text(ok[0]), ok[1].gameObject.activeSelf));
         ok[0].onClick.Invoke();
         Assert.True(closed && popup.Drawer.IsClosed);
-        Assert.Equal((popup, drawer), (rm.GetModalBuilderForOrientation(ScreenOrientation.LandscapeLeft), rm.GetModalBuilderForOrientation(ScreenOrientation.LandscapeRight)));
+        Assert.Equal((popup, popup, drawer), (rm.GetModalBuilderForOrientation(ScreenOrientation.LandscapeLeft), rm.GetModalBuilderForOrientation(ScreenOrientation.LandscapeRight),
+            rm.GetModalBuilderForOrientation((ScreenOrientation)1)));
         rm.DisplayMessage("t", "m");
         rm.CleanUp();
         Assert.True(drawer.Drawer.IsClosed && popup.Drawer.IsClosed);
@@ -140,10 +141,11 @@ public class ScreenTests
     }
 
     [Fact]
-    public void LastOpenedScreenReopensOnceBlockersAreUp()
+    public void LastOpenedScreenReopensOnceBlockersClear()
     {
         TestScene.Reset();
-        var (rm, om) = (Rainier(), Add<OverlayManager>());
+        var (rm, om, blocker) = (Rainier(), Add<OverlayManager>(), new GameObject("blocker"));
+        Set(om, ("blocker", blocker));
         Initialize(om);
         var nav = Menu(out var screens);
         nav.OpenScreen(H.Decks);
@@ -155,7 +157,7 @@ public class ScreenTests
         rm.StartCoroutine(Then(rm.ShowLastOpenedScreen(), () => done = true));
         Frames(60);
         Assert.False(done);
-        Set(om, ("blocker", new GameObject()));
+        blocker.SetActive(false);
         nav.OpenScreen(H.Play);
         Assert.True(StepUntil(() => done));
         Assert.Same(screens[1], nav.currentScreen);

@@ -152,6 +152,7 @@ public class TelemetryTests
         wrapper.Send(new CustomEvent("Ping", Data()));
         EngineHost.StepUntil(() => false, 50);
         Assert.Single(c.got);
+        Assert.True(new Endpoint_Void().SendEvent("Ping", Data()).IsCompletedSuccessfully);
     }
 
     [Fact]

@@ -213,7 +213,8 @@ namespace LANNOLIX.Dust
             foreach (DustTable_V_0_1 table in dustTables)
             {
                 var selectTask = ManagerSingleton<CardDatabaseManager>.instance.SelectAsync(table.filter, true);
-                await selectTask;
+                // Waiting through WhenAny does not rethrow, so a failed query reaches the check below.
+                await Task.WhenAny(selectTask);
                 IEnumerable<CardDataRow> results;
                 // A failed query counts as no matches, so the rest of the tables are still
                 // processed.

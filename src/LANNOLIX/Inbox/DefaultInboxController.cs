@@ -78,7 +78,7 @@ namespace LANNOLIX.Inbox
                 _secondsRemainingUntilUpdate = _secondsUntilNextUpdate;
                 while (_secondsRemainingUntilUpdate > 0f)
                 {
-                    _secondsRemainingUntilUpdate -= Time.fixedDeltaTime;
+                    _secondsRemainingUntilUpdate -= Time.deltaTime;
                     yield return null;
                 }
 
@@ -100,6 +100,11 @@ namespace LANNOLIX.Inbox
                     inboxResponses.Add(cached);
                     currentPaginationKey = cached.GetPaginationKey();
                 }
+                else
+                {
+                    //  The next page is not cached yet, e.g. during a refresh
+                    break;
+                }
             } while (!string.IsNullOrEmpty(currentPaginationKey) && currentPaginationKey != "");
             return inboxResponses;
         }
@@ -110,6 +115,8 @@ namespace LANNOLIX.Inbox
             //  Set the time remaining so that the timer loop will
             //  be expired.
             _secondsRemainingUntilUpdate = -1f;
+            //  Counted as updating until the cache loop has refreshed
+            _cacheIsUpdating = true;
 
             //  Wait a frame to let the cache loop pick up the timer
             yield return null;

@@ -74,16 +74,15 @@ namespace LANNOLIX.ItemSetDatabase
             // document contributes no sets and does not stop the merge.
             Task<Dictionary<string, ItemSet>> configTask = global::ConfigManager.GetValueAsync<Dictionary<string, ItemSet>>(docId, ITEM_SET_DATABASE_DOC_KEY, (r) => { });
 
-            await configTask;
-            // Awaiting a faulted task rethrows its exception, so in practice this check only
-            // guards the Result access after a successful await.
-            if (!configTask.IsFaulted)
+            // Waiting through WhenAny does not rethrow, so a faulted document reaches the check below.
+            await Task.WhenAny(configTask);
+            // A missing document reads as null and is skipped like a faulted one.
+            if (!configTask.IsFaulted && configTask.Result != null)
             {
                 foreach (KeyValuePair<string, ItemSet> set in configTask.Result)
                 {
-                    // Add throws on a key that is already present. If two documents define the
-                    // same set id, that exception ends the whole fetch.
-                    itemSets.Add(set.Key, set.Value);   
+                    // A set id that an earlier document already defined takes the later definition.
+                    itemSets[set.Key] = set.Value;   
                 }
             }
         }

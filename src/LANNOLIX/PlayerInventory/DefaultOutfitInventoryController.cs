@@ -76,12 +76,13 @@ namespace LANNOLIX.PlayerInventory
         }
         
         /// <summary>
-        /// The coroutine handle is still set when the wait ends. SaveOutfitsToServiceAsync stops
-        /// this running coroutine and nulls the handle, which lets later edits reschedule a save.
+        /// The coroutine handle is cleared when the wait ends, whether or not the save then runs,
+        /// which lets later edits reschedule a save.
         /// </summary>
         private IEnumerator SaveOutfitsToServiceAfterDelay(float delaySeconds, Action<ErrorResponse> onError)
         {
             yield return new WaitForSeconds(delaySeconds);
+            saveOutfitsCoroutine = null;
             
             AsyncWrapper.WrapperAsync(SaveOutfitsToServiceAsync(false, onError), "SaveOutfitsToServiceAsync", "SaveOutfitsToServiceAfterDelay");
         }

@@ -46,7 +46,7 @@ namespace LANNOLIX.Quest
             //  Dequeue this request since we are done with it
             _requestQueue.Dequeue();
 
-            if (rerollQuestTask.Result == true)
+            if (!rerollQuestTask.IsFaulted && rerollQuestTask.Result == true)
             {
                 // The refetch enqueues its own id, so it runs after this request has left the
                 // queue and never blocks behind it.
@@ -76,7 +76,7 @@ namespace LANNOLIX.Quest
             //  Dequeue this request since we are done with it
             _requestQueue.Dequeue();
 
-            if (refreshQuestTask.Result == true)
+            if (!refreshQuestTask.IsFaulted && refreshQuestTask.Result == true)
             {
                 yield return GetActiveQuests(newQuests);
             }
@@ -236,7 +236,7 @@ namespace LANNOLIX.Quest
                 yield return null;
             }
 
-            if (setActiveQuestsTask.Result.success)
+            if (!setActiveQuestsTask.IsFaulted && setActiveQuestsTask.Result.success)
             {
                 results[0] = setActiveQuestsTask.Result.resultList[0];
                 results[1] = setActiveQuestsTask.Result.resultList[1];

@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine.Networking
 {
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         static readonly HttpClient client = new HttpClient();
         readonly Dictionary<string, string> headers = new Dictionary<string, string>();
@@ -19,6 +19,9 @@ namespace UnityEngine.Networking
         public static UnityWebRequest Get(string uri) => new UnityWebRequest { url = uri };
 
         public void SetRequestHeader(string name, string value) => headers[name] = value;
+
+        // Releases the downloaded bytes, as the engine frees the request's buffers.
+        public void Dispose() => downloadHandler.received = null;
 
         public AsyncOperation SendWebRequest()
         {
