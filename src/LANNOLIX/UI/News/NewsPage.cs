@@ -112,7 +112,7 @@ namespace LANNOLIX.UI.News
       }
       else
       {
-        entry = (ModalDrawerOption)inactiveContentEntries[contentType][0];
+        entry = inactiveContentEntries[contentType][0];
         inactiveContentEntries[contentType].RemoveAt(0);
         activeContentEntries[contentType].Add(entry);
         entry.gameObject.SetActive(true);
