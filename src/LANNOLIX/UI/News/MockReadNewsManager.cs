@@ -31,8 +31,7 @@ namespace LANNOLIX.UI.News
 
       try
       {
-        var returnValue = new HashSet<string>(split);
-        return returnValue;
+        return new HashSet<string>(split);
       }
       catch (Exception e)
       {
@@ -52,8 +51,7 @@ namespace LANNOLIX.UI.News
     public async Task<bool> IsNewsReadAsync(string news_id, System.Action<ErrorResponse> onError)
     {
       var readNewsSet = GetReadNewsSet();
-      var returnValue = readNewsSet.Contains(news_id);
-      return returnValue;
+      return readNewsSet.Contains(news_id);
     }
 
     /// <summary>
