@@ -705,14 +705,14 @@ public class ConsentFlow : MonoBehaviour, IOverlayBlurProvider {
     var privacyConsent  = consentData.FirstOrDefault(c => c.contractId.Equals(PRIVACY_POLICY));
     var termsConsent    = consentData.FirstOrDefault(c => c.contractId.Equals(TERMS_OF_USE));
     var analyticsFull   = consentData.FirstOrDefault(c => c.contractId.Equals(ANALYTICS_FULL));
-    var analyticsPartia = consentData.FirstOrDefault(c => c.contractId.Equals(ANALYTICS_PARTIAL));
+    var analyticsPartial = consentData.FirstOrDefault(c => c.contractId.Equals(ANALYTICS_PARTIAL));
 
     if (privacyConsent != null && termsConsent != null) {
       // Migration is reached only when both analytics contracts exist and at least one is signed.
       // If either analytics record is missing, the player is sent back to the Analytics step even
       // with terms signed.
-      if (privacyConsent.signed && termsConsent.signed && analyticsFull is not null && analyticsPartia is not null) {
-        if (analyticsFull.signed || analyticsPartia.signed) {
+      if (privacyConsent.signed && termsConsent.signed && analyticsFull is not null && analyticsPartial is not null) {
+        if (analyticsFull.signed || analyticsPartial.signed) {
           return ConsentStep.Migration;
         }
       }
