@@ -65,11 +65,11 @@ public class NewRelicManager : ManagerSingleton<NewRelicManager>
 	private IEnumerator RefreshCarrier(float repeatedlyAfterSeconds) {
 		// One WaitForSeconds instance is reused for every pass. It counts scaled time, so with
 		// Time.timeScale at 0 the refresh never fires again.
-		var carrier = new WaitForSeconds(repeatedlyAfterSeconds);		
+		var refreshDelay = new WaitForSeconds(repeatedlyAfterSeconds);		
 		while(true) {
 			// The out argument writes straight into the static InsightsEvent.CARRIER_NAME field.
 			SwallowNativeAPI.Instance.api.GetCarrierName(out InsightsEvent.CARRIER_NAME);
-			yield return carrier;
+			yield return refreshDelay;
 		}
 	}
 	
