@@ -51,14 +51,12 @@ namespace LANNOLIX.Tests.Perf
     /// </summary>
     protected string GetErrorFilePath()
     {
-      var path = $"{Application.persistentDataPath}/error_{this.GetType().Name}.txt";
-      return path;
+      return $"{Application.persistentDataPath}/error_{this.GetType().Name}.txt";
     }
 
     protected string GetLogOutPath()
     {
-      var path = $"{Application.persistentDataPath}/results_{this.GetType().Name}.txt";
-      return path;
+      return $"{Application.persistentDataPath}/results_{this.GetType().Name}.txt";
     }
 
     protected void WriteFile(string filePath, string fileText)
