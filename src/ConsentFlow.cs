@@ -702,9 +702,9 @@ public class ConsentFlow : MonoBehaviour, IOverlayBlurProvider {
   }
 
   private ConsentStep GetCurConsentStep() {
-    var privacyConsent  = consentData.FirstOrDefault(c => c.contractId.Equals(PRIVACY_POLICY));
-    var termsConsent    = consentData.FirstOrDefault(c => c.contractId.Equals(TERMS_OF_USE));
-    var analyticsFull   = consentData.FirstOrDefault(c => c.contractId.Equals(ANALYTICS_FULL));
+    var privacyConsent   = consentData.FirstOrDefault(c => c.contractId.Equals(PRIVACY_POLICY));
+    var termsConsent     = consentData.FirstOrDefault(c => c.contractId.Equals(TERMS_OF_USE));
+    var analyticsFull    = consentData.FirstOrDefault(c => c.contractId.Equals(ANALYTICS_FULL));
     var analyticsPartial = consentData.FirstOrDefault(c => c.contractId.Equals(ANALYTICS_PARTIAL));
 
     if (privacyConsent != null && termsConsent != null) {
