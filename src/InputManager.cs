@@ -101,9 +101,7 @@ public static class InputManager
     /// </summary>
     public static Vector3 ClickPosition()
     {
-        Vector3 retVec = Input.mousePosition;
-        
-        return retVec;
+        return Input.mousePosition;
     }
 
     /// <summary>
