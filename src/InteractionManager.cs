@@ -333,7 +333,7 @@ public class InteractionManager : ManagerSingleton<InteractionManager>
             }
         }
 
-        foundInputID = -1;
+        foundInputID = PointerInputModule.kMouseLeftId;
         // With foundInputID -1 the provider is asked for the mouse pointer's data.
         return EventSystem.current.IsPointerOverGameObject();
     }
