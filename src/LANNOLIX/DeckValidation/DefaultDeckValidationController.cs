@@ -44,7 +44,7 @@ namespace LANNOLIX.DeckValidation
         {
             var svcConfigLoader = ManagerSingleton<ConfigManager>.instance
                 .GetServicesConfigLoader();
-            var t1 = svcConfigLoader.GetValueAsync<Dictionary<DeckFormat, List<string>>>(
+            var manifestTask = svcConfigLoader.GetValueAsync<Dictionary<DeckFormat, List<string>>>(
                 SharedLogicUtils.source.DeckValidation.RulesManifestIdProvider.ManifestDocId,
                 "manifest",
                 (response) => _sdkLogger.Log($"{response}",
@@ -52,11 +52,11 @@ namespace LANNOLIX.DeckValidation
 
             // Faults in this task are observed but otherwise ignored. Initialization continues
             // even if the manifest failed to load.
-            while (!t1.IsCompleted)
+            while (!manifestTask.IsCompleted)
             {
                 yield return null;
             }
-            t1.IgnoreExceptionsFromTask("GetManifestAsync");
+            manifestTask.IgnoreExceptionsFromTask("GetManifestAsync");
 
             // The manifest provider is created after the manifest fetch, so it can find the
             // manifest through the loader.
@@ -84,59 +84,59 @@ namespace LANNOLIX.DeckValidation
             // The capacity is sized to the id count so the non-alloc fetch can fill the list
             // without growing it.
             configDocs.Capacity = docIds.Count;
-            var t2 = svcConfigLoader.GetDocumentsNonAllocAsync(docIds, configDocs);
-            while (!t2.IsCompleted)
+            var documentsTask = svcConfigLoader.GetDocumentsNonAllocAsync(docIds, configDocs);
+            while (!documentsTask.IsCompleted)
             {
                 yield return null;
             }
-            t2.IgnoreExceptionsFromTask("GetDocumentsNonAllocAsync");
+            documentsTask.IgnoreExceptionsFromTask("GetDocumentsNonAllocAsync");
 
-            var t3 = LoadDeckRulesConfigsAsync(this._rulesDocIdProvider);
-            while (!t3.IsCompleted)
+            var rulesTask = LoadDeckRulesConfigsAsync(this._rulesDocIdProvider);
+            while (!rulesTask.IsCompleted)
             {
                 yield return null;
             }
-            t3.IgnoreExceptionsFromTask("LoadDeckRulesConfigsAsync");
+            rulesTask.IgnoreExceptionsFromTask("LoadDeckRulesConfigsAsync");
 
             // Only formats whose rules passed the checks in GetRulesAsync are in the cache. The
             // null check covers any null value that ends up stored there.
             foreach (var rulesFormat in _rulesCache.Values)
             {
                 if (rulesFormat == null) continue;
-                var t4 = rulesFormat.BuildDataForValidationAsync(svcConfigLoader, this._rulesDocIdProvider);
+                var validationDataTask = rulesFormat.BuildDataForValidationAsync(svcConfigLoader, this._rulesDocIdProvider);
 
-                while (!t4.IsCompleted)
+                while (!validationDataTask.IsCompleted)
                 {
                     yield return null;
                 }
-                t4.IgnoreExceptionsFromTask("BuildDataForValidationAsync");
+                validationDataTask.IgnoreExceptionsFromTask("BuildDataForValidationAsync");
             }
 
-            var t5 = RainierClientSDK.source.Player.Player.GetPlayerInfoAsync(
+            var playerInfoTask = RainierClientSDK.source.Player.Player.GetPlayerInfoAsync(
                 response => {});
 
-            while (!t5.IsCompleted)
+            while (!playerInfoTask.IsCompleted)
             {
                 yield return null;
             }
-            t5.IgnoreExceptionsFromTask("GetPlayerInfoAsync");
+            playerInfoTask.IgnoreExceptionsFromTask("GetPlayerInfoAsync");
 
             var deckCache = new Dictionary<string, DeckInfo>();
-            var t6 = InventoryService.deck.GetCollectionsAsync(
+            var collectionsTask = InventoryService.deck.GetCollectionsAsync(
                 deckCache,
                 OnInventoryServiceError,
                 true);
 
-            while (!t6.IsCompleted)
+            while (!collectionsTask.IsCompleted)
             {
                 yield return null;
             }
 
             // On a faulted fetch, renaming and saving are skipped, but the cached collections are
             // still revalidated below.
-            if (!t6.IsFaulted)
+            if (!collectionsTask.IsFaulted)
             {
-                foreach (var kp in t6.Result)
+                foreach (var kp in collectionsTask.Result)
                 {
                     // Only decks whose name matches a deck definition get a localized name.
                     // Player-named decks keep their names as they are.
@@ -149,14 +149,14 @@ namespace LANNOLIX.DeckValidation
                     }
                 }
 
-                var t7 = ManagerSingleton<PlayerInventoryManager>.instance.SaveDecksToServiceAsync();
-                while (!t7.IsCompleted)
+                var saveDecksTask = ManagerSingleton<PlayerInventoryManager>.instance.SaveDecksToServiceAsync();
+                while (!saveDecksTask.IsCompleted)
                 {
                     yield return null;
                 }
             }
 
-            // Reads the cache again rather than t6's result, so it also works when the fetch
+            // Reads the cache again rather than collectionsTask's result, so it also works when the fetch
             // failed.
             InventoryService.deck.GetCachedCollections(ref deckCache);
             var decks = new List<DeckInfo>();
