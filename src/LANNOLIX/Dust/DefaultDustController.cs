@@ -180,17 +180,17 @@ namespace LANNOLIX.Dust
             Stopwatch watch = Stopwatch.StartNew();
 
             Compendium outfitCompendium = new Compendium();
-            Compendium comp;
-            InventoryService.compendiumLoader.TryGetCompendium("avatar-compendium_0.0", out comp);
-            Compendium comp2;
-            InventoryService.compendiumLoader.TryGetCompendium("deck-customization-compendium_0.0", out comp2);
+            Compendium avatarCompendium;
+            InventoryService.compendiumLoader.TryGetCompendium("avatar-compendium_0.0", out avatarCompendium);
+            Compendium deckCustomizationCompendium;
+            InventoryService.compendiumLoader.TryGetCompendium("deck-customization-compendium_0.0", out deckCustomizationCompendium);
 
-            foreach (KeyValuePair<string, string> valuePair in comp.ToClientServiceDictionary())
+            foreach (KeyValuePair<string, string> valuePair in avatarCompendium.ToClientServiceDictionary())
             {
                 outfitCompendium.SetPair(valuePair.Key, valuePair.Value);
             }
 
-            foreach (KeyValuePair<string, string> valuePair in comp2.ToClientServiceDictionary())
+            foreach (KeyValuePair<string, string> valuePair in deckCustomizationCompendium.ToClientServiceDictionary())
             {
                 outfitCompendium.SetPair(valuePair.Key, valuePair.Value);
             }
