@@ -268,9 +268,9 @@ public class CardEditorDrag : MonoBehaviour, IDragHandler, IBeginDragHandler, IE
         fitter.aspectMode = AspectRatioFitter.AspectMode.EnvelopeParent;
 
         // this was added to a parent of the target card stub
-        InvisibleUIRaycastTarget ico = cardRoot.GetComponent<InvisibleUIRaycastTarget>();
-        if (ico != null)
-            ico.raycastTarget = false;
+        InvisibleUIRaycastTarget invisibleRaycastTarget = cardRoot.GetComponent<InvisibleUIRaycastTarget>();
+        if (invisibleRaycastTarget != null)
+            invisibleRaycastTarget.raycastTarget = false;
 
         // disable the count displays
         CardStubParts cardStubParts = cardRoot.GetComponent<CardStubParts>();
