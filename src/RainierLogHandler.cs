@@ -86,10 +86,9 @@ public class RainierLogHandler  : ILogHandler
         if (GameManager.instance && !GameManager.instance.finishedLoading)
         {
             // Log crash
-            string errorCode = ERROR_EXCEPTION;
             // A load error is raised only while GameManager exists and loading has not finished;
             // later exceptions are only logged.
-            GameManager.instance.HasLoadError(errorCode);
+            GameManager.instance.HasLoadError(ERROR_EXCEPTION);
         }
 
         // Call default log message to handle message
